@@ -184,6 +184,8 @@ using UnityEngine;
             curRecursive = 1;
             // This throws if the chosen cell is not in the grid.
             MatrixDic[_i].color = StartColor;
+            // The start cell counts as visited, so the walk never steps back onto it.
+            MatrixDic[_i].serialNum = 1;
             // The start cell's index is kept so a failed attempt can reset to it.
             startIndex = _i;
          }
@@ -217,6 +219,7 @@ using UnityEngine;
             bColor = 0.0f;
             curRecursive = 1;
             MatrixDic[_i].color = StartColor;
+            MatrixDic[_i].serialNum = 1;
             startIndex = _i;
         }
 

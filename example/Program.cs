@@ -1,0 +1,106 @@
+// The host's part: points the engine stand-in at the project's Assets, adds the start components
+// named on the command line with their public fields (Name=value), runs frames, then takes
+// `click <path>`, `wait <seconds>` and `look [path]` from standard input.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        string root = Directory.GetCurrentDirectory();
+        while (!Directory.Exists(Path.Combine(root, "Assets")) && Path.GetDirectoryName(root) != null)
+            root = Path.GetDirectoryName(root);
+        Application.dataPath = Path.Combine(root, "Assets");
+        Application.persistentDataPath = Path.Combine(root, "PersistentData");
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+
+        float seconds = 3f;
+        Component current = null;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--seconds") seconds = float.Parse(args[++i], CultureInfo.InvariantCulture);
+            else if (args[i].Contains("=")) SetField(current, args[i]);
+            else current = Start(args[i]);
+        }
+        PlayerLoop.Run(seconds);
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 2);
+            string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
+            switch (words[0])
+            {
+                case "click": Click(arg); break;
+                case "wait": PlayerLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                case "look": Look(arg); break;
+                case "": break;
+                default: Console.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+    }
+
+    private static Component Start(string typeName)
+    {
+        Type type = typeof(ShowEditor).Assembly.GetType(typeName);
+        if (type == null) throw new ArgumentException("No start component " + typeName);
+        return new GameObject(typeName).AddComponent(type);
+    }
+
+    private static void SetField(Component target, string pair)
+    {
+        string[] kv = pair.Split(new[] { '=' }, 2);
+        FieldInfo field = target.GetType().GetField(kv[0]);
+        object value;
+        if (field.FieldType.IsEnum) value = Enum.Parse(field.FieldType, kv[1]);
+        else if (field.FieldType == typeof(Vector2))
+        {
+            string[] xy = kv[1].Split(',');
+            value = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+        }
+        else value = Convert.ChangeType(kv[1], field.FieldType, CultureInfo.InvariantCulture);
+        field.SetValue(target, value);
+    }
+
+    private static void Click(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        Button button = go == null ? null : go.GetComponent<Button>();
+        if (button == null)
+        {
+            Console.WriteLine("nothing to click at " + path);
+            return;
+        }
+        button.onClick.Invoke();
+        PlayerLoop.Run(0.1f);
+    }
+
+    private static void Look(string path)
+    {
+        if (path.Length == 0)
+        {
+            foreach (GameObject go in PlayerLoop.Roots) Print(go.transform, 0);
+            return;
+        }
+        GameObject found = GameObject.Find(path);
+        if (found == null) Console.WriteLine("nothing active at " + path);
+        else Print(found.transform, 0);
+    }
+
+    private static void Print(Transform t, int depth)
+    {
+        if (!t.gameObject.activeSelf) return;
+        string line = new string(' ', depth * 2) + t.gameObject.name;
+        Text text = t.GetComponent<Text>();
+        if (text != null && text.text.Length > 0) line += " \"" + text.text + "\"";
+        Image image = t.GetComponent<Image>();
+        if (image != null && image.sprite != null) line += " [" + image.sprite.name + "]";
+        Console.WriteLine(line);
+        for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1);
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Gives each test a fresh scene and its own copy of the project's Assets and save folder.
+/// </summary>
+public abstract class EngineTest : IDisposable
+{
+    protected readonly string mRoot = Path.Combine(Path.GetTempPath(), "rcat-test-" + Guid.NewGuid().ToString("N"));
+
+    protected EngineTest()
+    {
+        string repo = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(repo, "Assets"))) repo = Path.GetDirectoryName(repo);
+        Copy(Path.Combine(repo, "Assets"), Path.Combine(mRoot, "Assets"));
+        Application.dataPath = Path.Combine(mRoot, "Assets");
+        Application.persistentDataPath = Path.Combine(mRoot, "Persistent");
+        PlayerLoop.Reset();
+    }
+
+    public void Dispose()
+    {
+        PlayerLoop.Reset();
+        Directory.Delete(mRoot, true);
+    }
+
+    protected static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+    }
+
+    private static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+        foreach (string dir in Directory.GetDirectories(from)) Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+    }
+}
