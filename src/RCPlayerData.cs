@@ -168,6 +168,10 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         InitUpgradePropList();//5
         InitAchieveList();//6
         InitUnlockSceneList();//7
+        InitRole1101HouseShop();//8
+        InitRole2101HouseShop();//9
+        InitRole3101HouseShop();//10
+        InitRole4101HouseShop();//11
         InitRoleHousesList();//12
         InitRoleStatueDateList();//13
     }
@@ -358,7 +362,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
         }
     }   
     /// <summary>
-    /// The four house-shop lists are filled only by these methods. InitList does not call them.
+    /// The four house-shop lists are filled only by these methods, steps 8 to 11 of InitList.
     /// </summary>
     private void InitRole1101HouseShop()
     {

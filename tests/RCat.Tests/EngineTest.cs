@@ -21,6 +21,19 @@ public abstract class EngineTest : IDisposable
         Application.dataPath = Path.Combine(mRoot, "Assets");
         Application.persistentDataPath = Path.Combine(mRoot, "Persistent");
         PlayerLoop.Reset();
+        typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        typeof(SingletonNoMono<SystemCaller>).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+    }
+
+    /// <summary>Runs action and returns what it logged.</summary>
+    protected static string Logged(Action action)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(old); }
+        return log.ToString();
     }
 
     public void Dispose()

@@ -1,0 +1,11 @@
+/// <summary>
+/// A pet's mood.
+/// </summary>
+public enum ESLGMood
+{
+    Normal,
+    Happy,
+    Dirty,
+    Hungry,
+    Bored
+}

@@ -1,0 +1,45 @@
+using System.IO;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Local save: Save writes the public instance fields to a file under
+/// Application.persistentDataPath, Load reads them back into the same object when the file exists.
+/// </summary>
+public class LocalDataBase<T>
+{
+    private string pFilePath
+    {
+        get { return Path.Combine(Application.persistentDataPath, typeof(T).Name + ".json"); }
+    }
+
+    public virtual void Save()
+    {
+        JObject json = new JObject();
+        foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            json[field.Name] = field.GetValue(this) == null ? JValue.CreateNull() : JToken.FromObject(field.GetValue(this));
+        }
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(pFilePath, json.ToString(Formatting.Indented));
+    }
+
+    public virtual void Load()
+    {
+        if (!File.Exists(pFilePath))
+        {
+            return;
+        }
+        JObject json = JObject.Parse(File.ReadAllText(pFilePath));
+        foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            JToken value;
+            if (json.TryGetValue(field.Name, out value))
+            {
+                field.SetValue(this, value.ToObject(field.FieldType));
+            }
+        }
+    }
+}
