@@ -49,7 +49,14 @@ public static class Program
     {
         Type type = typeof(ShowEditor).Assembly.GetType(typeName);
         if (type == null) throw new ArgumentException("No start component " + typeName);
-        return new GameObject(typeName).AddComponent(type);
+        if (!typeof(UIBoxBase).IsAssignableFrom(type)) return new GameObject(typeName).AddComponent(type);
+
+        // A page opens through the current game state, as the rest of the game opens it.
+        if (GameStateManager.Instance.pCurrentGS == null) PlayerLoop.Step(1f / 30f);
+        MethodInfo create = typeof(GameState).GetMethod("CreateAndGetUIPage").MakeGenericMethod(type);
+        UIBoxBase page = (UIBoxBase)create.Invoke(GameStateManager.Instance.pCurrentGS, new object[] { null, null });
+        page.Show();
+        return page;
     }
 
     private static void SetField(Component target, string pair)

@@ -22,7 +22,8 @@ public abstract class EngineTest : IDisposable
         Application.persistentDataPath = Path.Combine(mRoot, "Persistent");
         PlayerLoop.Reset();
         typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        typeof(SingletonNoMono<SystemCaller>).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        foreach (Type single in new[] { typeof(SingletonNoMono<SystemCaller>), typeof(SingletonNoMono<GameStateManager>) })
+            single.GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 
     /// <summary>Runs action and returns what it logged.</summary>

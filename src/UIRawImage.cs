@@ -1,0 +1,6 @@
+/// <summary>
+/// An element showing a RawImage, e.g. a render texture.
+/// </summary>
+public class UIRawImage : UIElement
+{
+}

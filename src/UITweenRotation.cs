@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace UGUI
+{
+    /// <summary>
+    /// Turns a UI object's local Euler angles from one value to another.
+    /// </summary>
+    public class UITweenRotation : UITweenerBase
+    {
+        public Vector3 from;
+        public Vector3 to;
+
+        protected override void Sample(float factor)
+        {
+            transform.localEulerAngles = Lerp(from, to, factor);
+        }
+    }
+}
