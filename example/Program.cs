@@ -1,6 +1,6 @@
 // The host's part: points the engine stand-in at the project's Assets, adds the start components
 // named on the command line with their public fields (Name=value), runs frames, then takes
-// `click <path>`, `wait <seconds>` and `look [path]` from standard input.
+// `click <path>`, `wait <seconds>` and `look [path]` from standard input, and quits at its end.
 using System;
 using System.Globalization;
 using System.IO;
@@ -43,6 +43,7 @@ public static class Program
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
         }
+        PlayerLoop.Quit();
     }
 
     private static Component Start(string typeName)

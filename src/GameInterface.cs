@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start and its always-present object: it loads the save, enters the first game state,
-/// and runs coroutines for classes that are not MonoBehaviours.
+/// runs coroutines for classes that are not MonoBehaviours, and saves when the game quits.
 /// </summary>
 public class GameInterface : MonoBehaviour
 {
@@ -18,5 +18,10 @@ public class GameInterface : MonoBehaviour
     {
         RCPlayerData.Instance.Load();
         new GSPlane().JumpGS();
+    }
+
+    void OnApplicationQuit()
+    {
+        RCPlayerData.Instance.Save();
     }
 }

@@ -24,6 +24,7 @@ public abstract class EngineTest : IDisposable
         typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         foreach (Type single in new[] { typeof(SingletonNoMono<SystemCaller>), typeof(SingletonNoMono<GameStateManager>) })
             single.GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        typeof(PurchaseManager).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 
     /// <summary>Runs action and returns what it logged.</summary>
