@@ -65,8 +65,8 @@ public class RCGuidePanel : UIBoxBase
 	void CommonPart(EGuideType tempType)
 	{
 		HideAllSection();
-		// The cast indexes mSectionList directly, so this only hits the right section if None is
-		// the enum's first value with ordinal 0 and every other value follows in order.
+		// The cast indexes mSectionList directly, so this only hits the right section because None
+		// is declared last and every other value's ordinal is its place in the list.
 		mSectionList[(int)tempType].SetActive(true);
 
 		this.mGuideType = tempType;

@@ -9,4 +9,16 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
     {
         pPlayerData = data;
     }
+
+    /// <summary>
+    /// Opens the daily sign-in page.
+    /// </summary>
+    public void DisplaySignPanel()
+    {
+        RCSignPanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCSignPanel>();
+        if (panel != null && !panel.pIsShow)
+        {
+            panel.Show();
+        }
+    }
 }

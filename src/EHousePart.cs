@@ -1,0 +1,10 @@
+/// <summary>
+/// A part of a pet's house.
+/// </summary>
+public enum EHousePart
+{
+    None,
+    Struct,
+    Roof,
+    Plant
+}
