@@ -1,5 +1,6 @@
 // The host's part: points the engine stand-in at the project's Assets, adds the start components
-// named on the command line with their public fields (Name=value), runs frames, then takes
+// named on the command line with their public fields (Name=value), runs frames (--seconds N at
+// that point of the list, and 3 seconds after it), then takes
 // `click <path>`, `wait <seconds>` and `look [path]` from standard input, and quits at its end.
 using System;
 using System.Globalization;
@@ -19,15 +20,14 @@ public static class Program
         Application.persistentDataPath = Path.Combine(root, "PersistentData");
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 
-        float seconds = 3f;
         Component current = null;
         for (int i = 0; i < args.Length; i++)
         {
-            if (args[i] == "--seconds") seconds = float.Parse(args[++i], CultureInfo.InvariantCulture);
+            if (args[i] == "--seconds") PlayerLoop.Run(float.Parse(args[++i], CultureInfo.InvariantCulture));
             else if (args[i].Contains("=")) SetField(current, args[i]);
             else current = Start(args[i]);
         }
-        PlayerLoop.Run(seconds);
+        PlayerLoop.Run(3f);
 
         string line;
         while ((line = Console.ReadLine()) != null)

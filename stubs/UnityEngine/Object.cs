@@ -55,6 +55,7 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
+        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return mActive; } }
         public bool activeInHierarchy
         {

@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public bool Play(string name) { return true; }
+        public bool Play() { return true; }
         public void Stop() { }
     }
 }

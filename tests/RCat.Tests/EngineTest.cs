@@ -22,8 +22,9 @@ public abstract class EngineTest : IDisposable
         Application.persistentDataPath = Path.Combine(mRoot, "Persistent");
         PlayerLoop.Reset();
         typeof(RCPlayerData).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        foreach (Type single in new[] { typeof(SingletonNoMono<SystemCaller>), typeof(SingletonNoMono<GameStateManager>) })
-            single.GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        foreach (Type type in typeof(RCPlayerData).Assembly.GetTypes())
+            if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(SingletonNoMono<>))
+                type.BaseType.GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(PurchaseManager).GetField("mInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 

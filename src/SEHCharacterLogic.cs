@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// The state of the running pet: death, the power-up in use and its time left, the rocket and
+/// cannon, paragliding, the big ball, fights, and the counts that missions and achievements read.
+/// </summary>
+public class SEHCharacterLogic : MonoBehaviour
+{
+    public enum RocketStatue
+    {
+        None,
+        Fly
+    }
+
+    public enum CannonStatue
+    {
+        None,
+        Shoot
+    }
+
+    public RocketStatue pRocketStatue { get; set; }
+    public CannonStatue pCannonStatue { get; set; }
+
+    public bool pIsDie { get; set; }
+    public bool pIsFight { get; set; }
+
+    /// <summary>
+    /// The power-up in use, empty when none.
+    /// </summary>
+    public string pCurPropName { get; set; } = string.Empty;
+    public float pTimerLeftPercent { get; set; }
+    public float pSpecialLeft { get; set; }
+
+    public bool pIsParagliding { get; set; }
+    public int pParaglidingCount { get; set; }
+    public int pParaglidingTotalCount { get; set; }
+
+    public bool pIsBigBoll { get; set; }
+    public int pBigBollCount { get; set; }
+    public int pBigBollTotalCount { get; set; }
+
+    public bool pIsCannon { get; set; }
+    public int pCannonCount { get; set; }
+    public int pCannonTotalCount { get; set; }
+
+    public bool IsPlayerDie() { return pIsDie; }
+    public bool IsUsePropFun() { return pCurPropName != string.Empty && pTimerLeftPercent > 0f; }
+    public string GetCurPropName() { return pCurPropName; }
+    public bool IsParagliding() { return pIsParagliding; }
+    public bool isUseBigBoll() { return pIsBigBoll; }
+    public bool IsUseCannon() { return pIsCannon; }
+    public bool IsBehaviorStatusFight() { return pIsFight; }
+
+    /// <summary>
+    /// The boost start: the pet takes off on a rocket.
+    /// </summary>
+    public void CallRocket()
+    {
+        pRocketStatue = RocketStatue.Fly;
+    }
+
+    public void ResetParaglidingInfo() { pParaglidingCount = 0; }
+    public void ResetBigBollInfo() { pBigBollCount = 0; }
+    public void ResetCannonInfo() { pCannonCount = 0; }
+}
