@@ -29,12 +29,7 @@ public class LevelEditorTests : EngineTest
     [Fact]
     public void ChainBuilderAppendsAreasThatNameStoredLayouts()
     {
-        ShowEditorManager manager = new GameObject("Chain").AddComponent<ShowEditorManager>();
-        manager.MaxCount = 3;
-        manager.Draw = true;
-        PlayerLoop.Run(2f);
-
-        UnitMMThirdDes chain = TCEditorData.LoadJson_MMThirdData()[1];
+        UnitMMThirdDes chain = BuildChain(3);
         Dictionary<string, UnitMMInfoList> layouts = TCEditorData.LoadJson_MMSecondData();
         string[] areas = chain.Data.Split('|');
         Assert.Equal(areas.Length + 1, chain.Count);
@@ -52,11 +47,7 @@ public class LevelEditorTests : EngineTest
     [Fact]
     public void ChainViewerDrawsEveryStoredArea()
     {
-        ShowEditorManager manager = new GameObject("Chain").AddComponent<ShowEditorManager>();
-        manager.MaxCount = 2;
-        manager.Draw = true;
-        PlayerLoop.Run(2f);
-        UnitMMThirdDes chain = TCEditorData.LoadJson_MMThirdData()[1];
+        UnitMMThirdDes chain = BuildChain(2);
         Dictionary<string, UnitMMInfoList> layouts = TCEditorData.LoadJson_MMSecondData();
 
         DrawEditorManager viewer = new GameObject("Viewer").AddComponent<DrawEditorManager>();
@@ -196,6 +187,15 @@ public class LevelEditorTests : EngineTest
         Assert.Equal(new[] { 2 }, grid.Where(c => c.Value.serialNum != 0).Select(c => c.Key));
         Assert.Equal(1, grid[2].serialNum);
         Assert.Equal(Color.red, grid[2].color);
+    }
+
+    private static UnitMMThirdDes BuildChain(int maxCount)
+    {
+        ShowEditorManager manager = new GameObject("Chain").AddComponent<ShowEditorManager>();
+        manager.MaxCount = maxCount;
+        manager.Draw = true;
+        PlayerLoop.Run(2f);
+        return TCEditorData.LoadJson_MMThirdData()[1];
     }
 
     private static Dictionary<int, CMRecognize> Grid(int width, int length)
