@@ -10,9 +10,9 @@ using UnityEngine;
 /// </summary>
 public class LocalDataBase<T>
 {
-    private string pFilePath
+    private string FilePath()
     {
-        get { return Path.Combine(Application.persistentDataPath, typeof(T).Name + ".json"); }
+        return Path.Combine(Application.persistentDataPath, typeof(T).Name + ".json");
     }
 
     public virtual void Save()
@@ -23,16 +23,16 @@ public class LocalDataBase<T>
             json[field.Name] = field.GetValue(this) == null ? JValue.CreateNull() : JToken.FromObject(field.GetValue(this));
         }
         Directory.CreateDirectory(Application.persistentDataPath);
-        File.WriteAllText(pFilePath, json.ToString(Formatting.Indented));
+        File.WriteAllText(FilePath(), json.ToString(Formatting.Indented));
     }
 
     public virtual void Load()
     {
-        if (!File.Exists(pFilePath))
+        if (!File.Exists(FilePath()))
         {
             return;
         }
-        JObject json = JObject.Parse(File.ReadAllText(pFilePath));
+        JObject json = JObject.Parse(File.ReadAllText(FilePath()));
         foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
             JToken value;

@@ -5,22 +5,19 @@ using UnityEngine.UI;
 /// </summary>
 public class UIText : UIElement
 {
-    private Text pText
+    private Text TextComponent()
     {
-        get
-        {
-            Text text = GetComponent<Text>();
-            return text != null ? text : gameObject.AddComponent<Text>();
-        }
+        Text text = GetComponent<Text>();
+        return text != null ? text : gameObject.AddComponent<Text>();
     }
 
     public void SetText(string text)
     {
-        pText.text = text;
+        TextComponent().text = text;
     }
 
     public string GetText()
     {
-        return pText.text;
+        return TextComponent().text;
     }
 }
