@@ -464,6 +464,10 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         ResetAllEffect();
 
         ResetInfo();
+
+        // The run begins: the pet made ahead starts running and the first mission begins.
+        mPlayerTrans.pIsRunning = true;
+        TaskCalManager.Instance.BeginRun();
     }
 
     void ResetAllEffect()

@@ -1,14 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// The running pet: it runs forward along z until it dies. pChangeDistanceOffset is added to its
-/// position for the distance shown.
+/// The running pet: made ahead of its run, it stands still until the run begins (pIsRunning), then
+/// runs forward along z until it dies. pChangeDistanceOffset is added to its position for the
+/// distance shown.
 /// </summary>
 public class SEHCharacter : MonoBehaviour
 {
     public float RunSpeed = 10f;
 
     public float pChangeDistanceOffset { get; set; }
+
+    public bool pIsRunning { get; set; }
 
     public SEHCharacterLogic pCharacterLogic
     {
@@ -17,7 +20,7 @@ public class SEHCharacter : MonoBehaviour
 
     void Update()
     {
-        if (!pCharacterLogic.IsPlayerDie())
+        if (pIsRunning && !pCharacterLogic.IsPlayerDie())
         {
             transform.position = transform.position + new Vector3(0f, 0f, RunSpeed * Time.deltaTime);
         }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -52,11 +53,23 @@ public class SEHCharacterLogic : MonoBehaviour
     public bool IsBehaviorStatusFight() { return pIsFight; }
 
     /// <summary>
-    /// The boost start: the pet takes off on a rocket.
+    /// The seconds a boost start flies.
+    /// </summary>
+    public float RocketTime = 3f;
+
+    /// <summary>
+    /// The boost start: the pet takes off on a rocket and lands RocketTime seconds later.
     /// </summary>
     public void CallRocket()
     {
         pRocketStatue = RocketStatue.Fly;
+        StartCoroutine(RocketFly());
+    }
+
+    IEnumerator RocketFly()
+    {
+        yield return new WaitForSeconds(RocketTime);
+        pRocketStatue = RocketStatue.None;
     }
 
     public void ResetParaglidingInfo() { pParaglidingCount = 0; }

@@ -16,7 +16,11 @@ public class RunTests : EngineTest
         SceneSectionManager.Instance.Reload();
         SEHCharacterManager.Instance.Release();
         mHud = Page<RCGamePanel>();
+        // The run's first mission is drawn from the paragliding row alone, so that it is known.
+        Dictionary<int, RCTaskInfoData> table = ConfigDataT<RCTaskInfoData>.dataMap;
+        ConfigDataT<RCTaskInfoData>.dataMap = new Dictionary<int, RCTaskInfoData> { { 4, table[4] } };
         mHud.Show();
+        ConfigDataT<RCTaskInfoData>.dataMap = table;
         PlayerLoop.Step(0.02f);
     }
 
@@ -46,6 +50,8 @@ public class RunTests : EngineTest
     [Fact]
     public void HudShowsTheRunAndItsDistanceMissionAndPauses()
     {
+        Assert.True(TaskCalManager.Instance.pIsTasking);
+        Assert.Matches("^Paraglide (3|5) times$", Text("EffectUI/EUI_GameP_06/Tip/Text"));
         PlayerLoop.Run(1f, 0.1f);
         Assert.InRange(int.Parse(Text("Bottom/Distance/Text")), 9, 11);
         SceneSectionManager.Instance.pPickCoin = 12;
@@ -106,6 +112,19 @@ public class RunTests : EngineTest
     [Fact]
     public void CountedMissionsResetAtTheirStartAndFinishAtTheirTarget()
     {
+        SceneSectionManager.Instance.pPickCoin = 30;
+        TaskCalData coins = Mission(1, 100);
+        SceneSectionManager.Instance.pPickCoin = 129;
+        PlayerLoop.Step(0.02f);
+        Assert.Equal(99, coins.TaskCurData);
+        Assert.Equal("99", Text("MissionProcess/Slider/Fill Area/Fill/Tag/Text"));
+        SceneSectionManager.Instance.pPickCoin = 130;
+        PlayerLoop.Step(0.02f);
+        Assert.Equal(50, mHud.pTaskCoin);
+        Assert.False(TaskCalManager.Instance.pIsTasking);
+        PlayerLoop.Run(2f, 0.1f);
+        Assert.True(TaskCalManager.Instance.pIsTasking);
+
         SEHCharacterLogic logic = Player.pCharacterLogic;
         logic.pParaglidingCount = 7;
         TaskCalData glide = Mission(4, 3);
@@ -114,11 +133,11 @@ public class RunTests : EngineTest
         logic.pParaglidingCount = 2;
         PlayerLoop.Step(0.02f);
         Assert.Equal(2, glide.TaskCurData);
-        Assert.Equal(0, mHud.pTaskCount);
+        Assert.Equal(1, mHud.pTaskCount);
         logic.pParaglidingCount = 3;
         PlayerLoop.Step(0.02f);
-        Assert.Equal(1, mHud.pTaskCount);
-        Assert.Equal(80, mHud.pTaskCoin);
+        Assert.Equal(2, mHud.pTaskCount);
+        Assert.Equal(130, mHud.pTaskCoin);
 
         logic.pBigBollCount = 5;
         Mission(9, 4);
@@ -134,8 +153,8 @@ public class RunTests : EngineTest
         logic.pIsCannon = true;
         logic.pCannonCount = 2;
         PlayerLoop.Step(0.02f);
-        Assert.Equal(3, mHud.pTaskCount);
-        Assert.Equal(150, mHud.pTaskCoin);
+        Assert.Equal(4, mHud.pTaskCount);
+        Assert.Equal(200, mHud.pTaskCoin);
     }
 
     [Fact]
@@ -189,6 +208,12 @@ public class RunTests : EngineTest
         Assert.Equal(2, RCPlayerData.Instance.GetPropNum(20005));
         Assert.Equal(SEHCharacterLogic.RocketStatue.Fly, Player.pCharacterLogic.pRocketStatue);
         Assert.False(mHud.transform.Find("BtnSuperStart").gameObject.activeSelf);
+        Click("RCGamePanel/Bottom/BtnPause");
+        Assert.False(Page<RCPausePanel>().pIsShow);
+        PlayerLoop.Run(3f, 0.1f);
+        Assert.Equal(SEHCharacterLogic.RocketStatue.None, Player.pCharacterLogic.pRocketStatue);
+        Click("RCGamePanel/Bottom/BtnPause");
+        Assert.True(Page<RCPausePanel>().pIsShow);
     }
 
     [Fact]
@@ -201,8 +226,12 @@ public class RunTests : EngineTest
             if (run > 1)
             {
                 Click("RCGiftPanel/Content/Gift/BtnClose");
+                Assert.Equal(0f, Player.transform.position.z);
+                TaskCalManager.Instance.pIsInSpace = true;
                 Click("RCVictoryPanel/Content/BtnRestart");
                 Assert.True(mHud.pIsShow);
+                Assert.False(TaskCalManager.Instance.pIsInSpace);
+                Assert.Equal("0", Text("Bottom/Distance/Text"));
             }
             SceneSectionManager.Instance.pPickCoin = 10;
             PlayerLoop.Step(0.02f);
