@@ -1,5 +1,6 @@
 // The host's part: points the engine stand-in at the project's Assets, adds the start components
-// named on the command line with their public fields (Name=value), runs frames (--seconds N at
+// named on the command line with their public fields (Name=value), opens pages and jumps to game
+// states named there, runs frames (--seconds N at
 // that point of the list, and 3 seconds after it), then takes
 // `click <path>`, `wait <seconds>` and `look [path]` from standard input, and quits at its end.
 using System;
@@ -50,10 +51,16 @@ public static class Program
     {
         Type type = typeof(ShowEditor).Assembly.GetType(typeName);
         if (type == null) throw new ArgumentException("No start component " + typeName);
-        if (!typeof(UIBoxBase).IsAssignableFrom(type)) return new GameObject(typeName).AddComponent(type);
+        if (!typeof(UIBoxBase).IsAssignableFrom(type) && !typeof(GameState).IsAssignableFrom(type)) return new GameObject(typeName).AddComponent(type);
 
-        // A page opens through the current game state, as the rest of the game opens it.
+        // A game state is jumped to, and a page opens through the current game state, as the rest
+        // of the game does it, once the game has started.
         if (GameStateManager.Instance.pCurrentGS == null) PlayerLoop.Step(1f / 30f);
+        if (typeof(GameState).IsAssignableFrom(type))
+        {
+            ((GameState)Activator.CreateInstance(type)).JumpGS();
+            return null;
+        }
         MethodInfo create = typeof(GameState).GetMethod("CreateAndGetUIPage").MakeGenericMethod(type);
         UIBoxBase page = (UIBoxBase)create.Invoke(GameStateManager.Instance.pCurrentGS, new object[] { null, null });
         page.Show();

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The pet's house in the main scene: each part (House/Struct, House/Roof, House/Plant) holds the
-/// model of the chosen item. Models are art, so a part holds a blank object named after it.
+/// model of the chosen item, and nothing when none is chosen. Models are art, so a part holds a blank
+/// object named after it.
 /// </summary>
 public class CJRoleManage : MonoBehaviour
 {
@@ -13,6 +14,9 @@ public class CJRoleManage : MonoBehaviour
         {
             Destroy(slot.GetChild(i).gameObject);
         }
-        new GameObject(resName).transform.SetParent(slot, false);
+        if (!string.IsNullOrEmpty(resName))
+        {
+            new GameObject(resName).transform.SetParent(slot, false);
+        }
     }
 }

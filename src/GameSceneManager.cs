@@ -11,7 +11,7 @@ public class GameSceneManager : MonoSingleton<GameSceneManager>
     public void LoadAsyncScene(ParamTable param)
     {
         pTargetProcess = 0;
-        Application.loadedLevelName = param.GetString(GameState.SCENE_TAG);
+        Application.LoadLevel(param.GetString(GameState.SCENE_TAG));
         StartCoroutine(GameStateManager.Instance.pCurrentGS.LoadingSteps(0));
     }
 

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A component with one instance, made on its own GameObject on first use.
+/// A component with one instance, made on its own GameObject on first use and kept through scene
+/// loads.
 /// </summary>
 public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -14,6 +15,7 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
             if (mInstance == null)
             {
                 mInstance = new GameObject(typeof(T).Name).AddComponent<T>();
+                DontDestroyOnLoad(mInstance.gameObject);
             }
             return mInstance;
         }

@@ -33,7 +33,12 @@ namespace UnityEngine
             else if (obj != null) obj.mDestroyed = true;
         }
         public static void DestroyImmediate(Object obj) { Destroy(obj); }
-        public static void DontDestroyOnLoad(Object obj) { }
+        /// <summary>Keeps a root object through scene loads.</summary>
+        public static void DontDestroyOnLoad(Object obj)
+        {
+            GameObject go = obj is Component c ? c.gameObject : obj as GameObject;
+            if (go != null) go.mKeep = true;
+        }
     }
 
     public sealed class GameObject : Object
@@ -43,6 +48,7 @@ namespace UnityEngine
 
         internal readonly List<Component> mComponents = new List<Component>();
         internal bool mIsAsset;
+        internal bool mKeep;
         private bool mActive = true;
 
         public GameObject() : this("New Game Object") { }

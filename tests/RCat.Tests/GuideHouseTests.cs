@@ -152,5 +152,12 @@ public class GuideHouseTests : EngineTest
         Assert.Equal(3, content.Cast<Transform>().Count(t => t.gameObject.activeSelf));
         Assert.Equal(4, content.childCount);
         Assert.EndsWith("/yxz", content.Find("item11/BtnSelect").GetComponent<Image>().sprite.name);
+
+        new GSPlane().JumpGS();
+        RCMainScene scene = Page<RCMainScene>();
+        scene.Show();
+        Assert.Equal("struct_a_2101", scene.transform.Find("House/Struct").GetChild(0).name);
+        Assert.Equal("roof_a_2101", scene.transform.Find("House/Roof").GetChild(0).name);
+        Assert.Equal(0, scene.transform.Find("House/Plant").childCount);
     }
 }

@@ -77,6 +77,11 @@ public class ScreenTests : EngineTest
         Assert.NotNull(ShotCamera.Instance);
         Assert.False(SkyBoxLogic.Instance.gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("ShotSectionManager").GetComponent<ShotSectionManager>());
+        Assert.Null(GameObject.Find("Camera01(Clone)"));
+        Assert.True(PlanePlayer.Instance == null);
+        Assert.Null(GameObject.Find("PlaneSectionManager"));
+        Assert.Single(PlayerLoop.Roots, go => go.name == "Sky01(Clone)");
+        Assert.NotNull(GameObject.Find("Start"));
     }
 
     [Fact]
