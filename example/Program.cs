@@ -1,8 +1,8 @@
 // The host's part: points the engine stand-in at the project's Assets, adds the start components
 // named on the command line with their public fields (Name=value), opens pages and jumps to game
-// states named there, runs frames (--seconds N at
-// that point of the list, and 3 seconds after it), then takes
-// `click <path>`, `wait <seconds>` and `look [path]` from standard input, and quits at its end.
+// states named there, runs frames (--seconds N at that point of the list, and 3 seconds after it),
+// then takes `click <path>`, `wait <seconds>`, `look [path]`, and the editor's `call <method>` and
+// `view <id>` from standard input, and quits at its end.
 using System;
 using System.Globalization;
 using System.IO;
@@ -12,6 +12,8 @@ using UnityEngine.UI;
 
 public static class Program
 {
+    private static Component current;
+
     public static void Main(string[] args)
     {
         string root = Directory.GetCurrentDirectory();
@@ -21,7 +23,6 @@ public static class Program
         Application.persistentDataPath = Path.Combine(root, "PersistentData");
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 
-        Component current = null;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--seconds") PlayerLoop.Run(float.Parse(args[++i], CultureInfo.InvariantCulture));
@@ -40,6 +41,8 @@ public static class Program
                 case "click": Click(arg); break;
                 case "wait": PlayerLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
                 case "look": Look(arg); break;
+                case "call": Call(arg); break;
+                case "view": View(int.Parse(arg)); break;
                 case "": break;
                 default: Console.WriteLine("unknown command: " + words[0]); break;
             }
@@ -80,6 +83,37 @@ public static class Program
         }
         else value = Convert.ChangeType(kv[1], field.FieldType, CultureInfo.InvariantCulture);
         field.SetValue(target, value);
+    }
+
+    /// <summary>
+    /// An inspector action: a public method without arguments of the last start component.
+    /// </summary>
+    private static void Call(string method)
+    {
+        try
+        {
+            current.GetType().GetMethod(method, Type.EmptyTypes).Invoke(current, null);
+        }
+        catch (TargetInvocationException e)
+        {
+            Debug.LogError(e.InnerException);
+        }
+        PlayerLoop.Run(0.1f);
+    }
+
+    /// <summary>
+    /// The editor's chain viewer: draws the stored chain id with its layouts under a new object.
+    /// </summary>
+    private static void View(int id)
+    {
+        UnitMMThirdDes chain;
+        if (!TCEditorData.LoadJson_MMThirdData().TryGetValue(id, out chain))
+        {
+            Console.WriteLine("no stored chain " + id);
+            return;
+        }
+        new GameObject("Chain" + id).AddComponent<DrawEditorManager>().SetInfo(chain, TCEditorData.LoadJson_MMSecondData());
+        PlayerLoop.Run(0.1f);
     }
 
     private static void Click(string path)

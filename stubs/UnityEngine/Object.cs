@@ -67,7 +67,11 @@ namespace UnityEngine
         {
             get { return mActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public void SetActive(bool value) { mActive = value; }
+        public void SetActive(bool value)
+        {
+            mActive = value;
+            if (!value) PlayerLoop.StopInactive();
+        }
 
         internal void AttachTransform(Transform t)
         {
