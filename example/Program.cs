@@ -90,9 +90,15 @@ public static class Program
     /// </summary>
     private static void Call(string method)
     {
+        MethodInfo action = current == null ? null : current.GetType().GetMethod(method, Type.EmptyTypes);
+        if (action == null)
+        {
+            Console.WriteLine("nothing to call: " + method);
+            return;
+        }
         try
         {
-            current.GetType().GetMethod(method, Type.EmptyTypes).Invoke(current, null);
+            action.Invoke(current, null);
         }
         catch (TargetInvocationException e)
         {
