@@ -90,7 +90,8 @@ using UnityEngine;
         }
         public Vector2 GetV2(int index)
         {
-            // Here the remainder goes into x and the quotient into y.
+            // Here the remainder goes into x and the quotient into y, so x runs along the length,
+            // which the cube drawing and the area chain both lay on world X.
             int _w = index % 1000;
             int _l = index / 1000;
             return new Vector2(_w, _l);

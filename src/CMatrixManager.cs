@@ -67,7 +67,8 @@ using UnityEngine;
             MatrixDic = _dic;
             intCMR = _intCMR;
             maxIndex = 0;
-            curJunction = 0;
+            // The start cell takes serial 1, so each step's serial follows on from it.
+            curJunction = 1;
             //get _l & _W
             foreach (KeyValuePair<int, CMRecognize> _d in MatrixDic)
             {
@@ -320,7 +321,8 @@ using UnityEngine;
             }
             else
             {
-                return Vector2.zero;
+                // No move: a cell outside the grid, since (0, 0) is a cell the walk may enter.
+                return new Vector2(-1, -1);
             }
         }
 
@@ -342,7 +344,7 @@ using UnityEngine;
             for (_i = 0; _i < maxMatrixJunction; _i++)
             {
                 _v = NextV2(curV2);
-                if (_v == Vector2.zero)
+                if (_v == new Vector2(-1, -1))
                 {
                     break;
                 }
@@ -384,7 +386,7 @@ using UnityEngine;
                 curV2 = new Vector2(startV2.x, startV2.y);
                 rColor = 1.0f;
                 bColor = 0.0f;
-                curJunction = 0;
+                curJunction = 1;
 
                 // Every cell is replaced with a fresh copy of the template, so no visit marks are
                 // left from the failed attempt.

@@ -225,7 +225,7 @@ public class ShowEditorManager : MonoBehaviour
 
 	/// <summary>
 	/// Resets all chain state and creates a fresh "HLP" parent each run. The origin slot is claimed
-	/// with serial 0, which also sets CurSerialNum to 1 for the first added area.
+	/// with serial 1, as a slot at serial 0 is free, and CurSerialNum is 1 for the first added area.
 	/// </summary>
 	public void InitMatrixArea()
 	{
@@ -243,14 +243,17 @@ public class ShowEditorManager : MonoBehaviour
 				this.CreateMatrixArea(ref this.MatrixAreaDic, new Vector2((float)i, (float)j));
 			}
 		}
-		this.MatrixAreaDic[0] = new CMRecognizeArea(this.CurSerialNum++);
+		this.MatrixAreaDic[0] = new CMRecognizeArea(++this.CurSerialNum);
 		UnityEngine.Debug.LogError("Init");
 	}
 
 	public void AddMatrixArea()
 	{
-		// Drops the trailing "|". This needs at least one kept area, because an empty ManagerData
-		// makes Substring throw.
+		// Drops the trailing "|". A run that kept no area has nothing to save.
+		if (this.ManagerData.Length == 0)
+		{
+			return;
+		}
 		this.ManagerData = this.ManagerData.Substring(0, this.ManagerData.Length - 1);
 		Dictionary<int, UnitMMThirdDes> dictionary = TCEditorData.LoadJson_MMThirdData();
 		UnitMMThirdDes unitMMThirdDes = new UnitMMThirdDes();

@@ -131,10 +131,13 @@ public static class TCEditorData
 		{
 			int maxKey = GameEditorData.GetMaxKey(new List<int>(IDM.Keys), Max);
 			unitTCData.ID = maxKey + 1;
-			// The new entry shares the same UnitTCDes object as the current maximum, so edits to
-			// either one change both. The LL, SS, TT and PP overloads below behave the same; MM
-			// and MMThird clone instead.
-			unitTCData.Data = IDM[maxKey];
+			// The new entry starts as a copy of the current maximum, levels included, so edits to
+			// one leave the other as it is. The other overloads below copy as well.
+			unitTCData.Data.Des = IDM[maxKey].Des;
+			foreach (UnitDataLevel level in IDM[maxKey].Level)
+			{
+				unitTCData.Data.Level.Add(new UnitDataLevel(level));
+			}
 		}
 		IDM.Add(unitTCData.ID, unitTCData.Data);
 	}
@@ -154,7 +157,7 @@ public static class TCEditorData
 			JsonData jsonData2 = jsonData[0][i]["Data"];
 			unitLLData.Data.Des = jsonData2["Des"].ToString();
 			// A missing Level key is read as an empty string.
-			if (jsonData2["Level"] != null)
+			if (jsonData2.ContainsKey("Level") && jsonData2["Level"] != null)
 			{
 				unitLLData.Data.Level = jsonData2["Level"].ToString();
 			}
@@ -199,7 +202,8 @@ public static class TCEditorData
 		{
 			int maxKey = GameEditorData.GetMaxKey(new List<int>(IDM.Keys), Max);
 			unitLLData.ID = maxKey + 1;
-			unitLLData.Data = IDM[maxKey];
+			unitLLData.Data.Des = IDM[maxKey].Des;
+			unitLLData.Data.Level = IDM[maxKey].Level;
 		}
 		IDM.Add(unitLLData.ID, unitLLData.Data);
 	}
@@ -265,7 +269,11 @@ public static class TCEditorData
 		{
 			int maxKey = GameEditorData.GetMaxKey(new List<int>(IDM.Keys), Max);
 			unitSSData.ID = maxKey + 1;
-			unitSSData.Data = IDM[maxKey];
+			unitSSData.Data.Des = IDM[maxKey].Des;
+			foreach (SpawnDataLevel level in IDM[maxKey].Level)
+			{
+				unitSSData.Data.Level.Add(new SpawnDataLevel(level));
+			}
 		}
 		IDM.Add(unitSSData.ID, unitSSData.Data);
 	}
@@ -319,7 +327,7 @@ public static class TCEditorData
 		{
 			int maxKey = GameEditorData.GetMaxKey(new List<int>(IDM.Keys), Max);
 			unitTTData.ID = maxKey + 1;
-			unitTTData.Data = IDM[maxKey];
+			unitTTData.Data = new UnitTTDes().Clone(IDM[maxKey]);
 		}
 		IDM.Add(unitTTData.ID, unitTTData.Data);
 	}
@@ -460,7 +468,7 @@ public static class TCEditorData
 		{
 			int maxKey = GameEditorData.GetMaxKey(new List<int>(IDM.Keys), Max);
 			unitPPData.ID = maxKey + 1;
-			unitPPData.Data = IDM[maxKey];
+			unitPPData.Data = new UnitPPDes().Clone(IDM[maxKey]);
 		}
 		IDM.Add(unitPPData.ID, unitPPData.Data);
 	}

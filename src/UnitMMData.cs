@@ -211,13 +211,13 @@ public class UnitMMInfoList
     public UnitMMInfoList CreateInitData()
     {
         UnitMMInfoList pathdata = new UnitMMInfoList();
-        this.CCID = 0;
-        this.Count = 0;
-        this.CCData = string.Empty;
-        this.MUnique = string.Empty;
-        this.CCBoundary = false;
-        this.CCWidth = 0;
-        this.CCLength = 0;
+        pathdata.CCID = 0;
+        pathdata.Count = 0;
+        pathdata.CCData = string.Empty;
+        pathdata.MUnique = string.Empty;
+        pathdata.CCBoundary = false;
+        pathdata.CCWidth = 0;
+        pathdata.CCLength = 0;
         return pathdata;
     }
 

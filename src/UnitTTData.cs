@@ -46,7 +46,7 @@ public class UnitTTDes
         des.Type = 0;
         des.Matrix = string.Empty;
         des.Des = string.Empty;
-        ListData = new List<UnitTTInfoData>();
+        des.ListData = new List<UnitTTInfoData>();
         return des;
     }
 

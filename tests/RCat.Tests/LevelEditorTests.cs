@@ -42,6 +42,14 @@ public class LevelEditorTests : EngineTest
             Assert.Equal(i + 1, int.Parse(parts[3]));
         }
         Assert.Equal(areas.Length, GameObject.Find("HLP").transform.childCount);
+
+        // The origin slot is taken from the start: a chain that turns back to it, or an end cell
+        // on no edge, is refused.
+        ShowEditorManager manager = new GameObject("Slots").AddComponent<ShowEditorManager>();
+        manager.InitMatrixArea();
+        Assert.True(manager.CheckMatrixObj(new Vector2(5, 9)));
+        Assert.False(manager.CheckMatrixObj(new Vector2(5, 0)));
+        Assert.False(manager.CheckMatrixObj(new Vector2(5, 5)));
     }
 
     [Fact]
@@ -92,8 +100,11 @@ public class LevelEditorTests : EngineTest
 
         Dictionary<int, UnitMMDes> mm = TCEditorData.LoadJson_MMData();
         TCEditorData.AddJson(ref mm);
+        mm[1].ListData.Add(new UnitMMInfoData { CCount = 5 });
         TCEditorData.SaveJson_Data(mm);
         Assert.Equal(10, TCEditorData.LoadJson_MMData()[1].Lenght);
+        // An empty layout list loads as one blank layout.
+        Assert.Equal(string.Empty, TCEditorData.LoadJson_MMData()[1].ListData[0].InfoList[0].CCData);
 
         Dictionary<int, UnitMMThirdDes> third = TCEditorData.LoadJson_MMThirdData();
         TCEditorData.AddJson(ref third);
@@ -137,9 +148,33 @@ public class LevelEditorTests : EngineTest
         Assert.Equal("x", third[6].Data);
         Assert.NotSame(third[5], third[6]);
 
+        // Every table's new entry is a copy of the largest, and editing it leaves that one as it was.
+        Dictionary<int, UnitLLDes> ll = new Dictionary<int, UnitLLDes> { { 1, new UnitLLDes { Des = "a", Level = "1" } } };
+        TCEditorData.AddJson(ref ll);
+        ll[2].Level = "2";
+        Assert.Equal("1", ll[1].Level);
+        Dictionary<int, UnitSSDes> ss = new Dictionary<int, UnitSSDes> { { 1, new UnitSSDes() } };
+        ss[1].Level.Add(new SpawnDataLevel { UnitID = 3 });
+        TCEditorData.AddJson(ref ss);
+        ss[2].Level[0].UnitID = 4;
+        ss[2].Level.Add(new SpawnDataLevel());
+        Assert.Equal(3, Assert.Single(ss[1].Level).UnitID);
+        Dictionary<int, UnitPPDes> pp = new Dictionary<int, UnitPPDes> { { 1, new UnitPPDes { Path = "a" } } };
+        TCEditorData.AddJson(ref pp);
+        pp[2].Path = "b";
+        Assert.Equal("a", pp[1].Path);
+        Dictionary<int, UnitTTDes> tt = new Dictionary<int, UnitTTDes> { { 1, new UnitTTDes { Des = "a" } } };
+        TCEditorData.AddJson(ref tt);
+        tt[2].Des = "b";
+        Assert.Equal("a", tt[1].Des);
+
         Dictionary<int, UnitTCDes> tc = null;
         TCEditorData.AddJson(ref tc, TCEditorData.TMaxID);
         Assert.Equal(new[] { 1001 }, tc.Keys);
+        tc[1001].Level.Add(new UnitDataLevel { Hp = 5 });
+        TCEditorData.AddJson(ref tc, TCEditorData.TMaxID);
+        tc[1002].Level[0].Hp = 6;
+        Assert.Equal(5, tc[1001].Level[0].Hp);
         Assert.Equal(0, GameEditorData.GetMaxKey(new List<int> { 5 }, 4));
     }
 
@@ -160,8 +195,9 @@ public class LevelEditorTests : EngineTest
             {
                 Vector2 v = new Vector2(cell.Key / 1000, cell.Key % 1000);
                 if (cell.Value.color == Color.red) start = v;
-                else if (cell.Value.serialNum != 0) bySerial.Add(cell.Value.serialNum, v);
+                if (cell.Value.serialNum != 0) bySerial.Add(cell.Value.serialNum, v);
             }
+            Assert.Equal(start, bySerial[1]);
             Assert.Equal(0, start.y);
             Assert.InRange(start.x, 1, 8);
             Vector2 end = cmm.GetEndV2();
