@@ -20,9 +20,13 @@ public class CameraMohu : MonoBehaviour
 
     void OnRenderImage(RenderTexture source, RenderTexture destination)
     {
-        // A sample distance of exactly 0 skips the effect for the frame.
+        // A sample distance of exactly 0 skips the effect for the frame: the image is copied
+        // unblurred.
         if (_fSampleDist == 0.0f)
+        {
+            Graphics.Blit(source, destination);
             return;
+        }
 
         // Both values are pushed every frame, so changes to the public distance take effect
         // immediately.

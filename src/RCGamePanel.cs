@@ -134,6 +134,8 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
     UITweenerBase[] mUIPickCoinEft;
 	bool mIsUIPickCoinEft = false;
 
+    Coroutine mUniqueEffectHide;
+
     protected override void OnCreate()
     {
         mBtnPause = GetElement<UIButton>("Bottom/BtnPause");
@@ -234,15 +236,9 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
             mDistanceCount = mPlayerTrans.transform.position.z + mPlayerTrans.pChangeDistanceOffset;
             mDistance.SetText(((int)mDistanceCount).ToString());
 
-            if (mDistanceCalData != null)
+            // While in space the distance mission waits; the coin text and the rest of Update go on.
+            if (mDistanceCalData != null && !TaskCalManager.Instance.pIsInSpace)
             {
-                // While in space the rest of Update is skipped for this frame, including the other
-                // mission checks, the coin text, the boost-timer effect and the enemy info box.
-                if (TaskCalManager.Instance.pIsInSpace)
-                {
-                    return;
-                }
-
                 // Progress is the distance run since the mission began; TaskOffsetData holds the
                 // distance at the start, set in OnTaskInitPoint.
                 mDistanceCalData.TaskCurData = (int)mDistanceCount - mDistanceCalData.TaskOffsetData;
@@ -595,13 +591,15 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
                 break;
             case "EUI_GameP_07":
                 {
-                    // Always restarted from the beginning. The previous pending hide is cancelled,
-                    // but StopCoroutine by name does not stop coroutines that were started by
-                    // reference in HideEffectUI.
+                    // Always restarted from the beginning, and the previous pending hide is
+                    // cancelled.
                     effectObj = EffectUI.Find(name).gameObject;
                     if (effectObj != null)
                     {
-                        StopCoroutine("UniqueEffectHide");
+                        if (mUniqueEffectHide != null)
+                        {
+                            StopCoroutine(mUniqueEffectHide);
+                        }
                         effectObj.SetActive(false);
                         effectObj.SetActive(true);
                         HideEffectUI(name, 3.5f, true);
@@ -623,7 +621,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         }
         else
         {
-            StartCoroutine(UniqueEffectHide(name, time));
+            mUniqueEffectHide = StartCoroutine(UniqueEffectHide(name, time));
         }
     }
 
@@ -848,12 +846,14 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
     }
 
     /// <summary>
-    /// Order matters: StopAllCoroutines cancels pending hide and slide coroutines before the finish
-    /// effects and the FinishMis sequence start new ones.
+    /// Order matters: the pending slide coroutines are cancelled before the finish effects and the
+    /// FinishMis sequence start new ones. The effects' own hides go on.
     /// </summary>
     public void OnTaskFinishPoint(TaskCalData taskData)
     {
-        StopAllCoroutines();
+        StopCoroutine("HideTaskObj");
+        StopCoroutine("HideTaskObjByNot");
+        StopCoroutine("FinishMis");
 
         // Slides the panel in if it is hidden, so the finish effect can be seen.
         if (!mIsPlayedTaskAni)

@@ -200,7 +200,7 @@ public class RCVictoryPanel : UIBoxBase
 		bool diamondHas = false;
 		// The diamond task coroutine runs in parallel with the coin one; only the coin path
 		// triggers the mood step from PlusEvent, so with no task coins the mood step starts here,
-		// half a second later if diamonds are still animating.
+		// after the diamond count-up if diamonds are animating, as the coin path would.
 		if (mGamePanel.pTaskDiamond > 0) {
 			StartCoroutine (DealyCount2 ());
 			diamondHas = true;
@@ -210,7 +210,7 @@ public class RCVictoryPanel : UIBoxBase
 		} else {
 			// Without this branch nothing would reach RoleStatueBuffer3D, End would never run and
 			// the run's rewards would not be saved.
-			RoleStatueBuffer3D (diamondHas ? 0.5f : 0f);
+			RoleStatueBuffer3D (diamondHas ? mDealyTaskImgTime + mDealyTaskCountTime + mTaskPlusTime : 0f);
 		}
     }
 

@@ -197,6 +197,7 @@ namespace UnityEngine
             return PlayerLoop.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
         }
         public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, methodName); }
+        public void StopCoroutine(Coroutine routine) { routine.mDone = true; }
         public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
     }
 }

@@ -37,6 +37,7 @@ namespace UnityEngine
     {
         /// <summary>Draws nothing.</summary>
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+        public static void Blit(Texture source, RenderTexture dest) { }
     }
 
     public class Animator : Behaviour

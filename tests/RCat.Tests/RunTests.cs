@@ -110,6 +110,21 @@ public class RunTests : EngineTest
     }
 
     [Fact]
+    public void ResultsAddTaskDiamondsWithTheirMoodBonusWhenThereAreNoTaskCoins()
+    {
+        Mission(5, 2000);
+        RunTo(2000);
+        Assert.Equal(0, mHud.pTaskCoin);
+        Page<RCVictoryPanel>().Show();
+        PlayerLoop.Run(7f, 0.1f);
+
+        Assert.Equal("6", GameObject.Find("RCVictoryPanel/Content/Board/Grid/Diamond/Text").GetComponent<Text>().text);
+        RCPlayerData saved = new RCPlayerData();
+        saved.Load();
+        Assert.Equal(6, saved.GetPropNum(20005));
+    }
+
+    [Fact]
     public void CountedMissionsResetAtTheirStartAndFinishAtTheirTarget()
     {
         SceneSectionManager.Instance.pPickCoin = 30;
@@ -188,8 +203,11 @@ public class RunTests : EngineTest
         TaskCalData run = Mission(5, 500);
         RunTo(250);
         mHud.OnTaskHide();
+        SceneSectionManager.Instance.pPickCoin = 200;
         RunTo(900);
+        Assert.Equal("200", Text("Bottom/Coin/Text"));
         mHud.OnTaskRestore();
+        Assert.Equal("+15", Text("EffectUI/EUI_GameP_07/PropAward/Text"));
         PlayerLoop.Step(0.02f);
         Assert.Equal(150, run.TaskCurData);
         RunTo(1250);
