@@ -761,8 +761,8 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         }
         else if (go == mBtnSuperStart.gameObject)
         {
-            // The boost start costs 5 of item 20005. The tip is shown when there are fewer.
-            if(pd.IsPropEnough(20005, 5))
+            // The boost start costs 5 diamonds. The tip is shown when there are fewer.
+            if(pd.IsPropEnough((int)EGlobalPropID.Diamond, 5))
             {
                 SuperStartFunc();
             }
@@ -913,11 +913,11 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         string curNum = string.Empty;
         foreach (KeyValuePair<int, int> kv in awardDic)
         {
-            if (kv.Key == 20004)
+            if (kv.Key == (int)EGlobalPropID.Coin)
             {
                 mTaskCoin += kv.Value;
             }
-            else if (kv.Key == 20005)
+            else if (kv.Key == (int)EGlobalPropID.Diamond)
             {
                 mTaskDiamond += kv.Value;
             }
@@ -1130,7 +1130,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
             }
         }
         TaskCalManager.Instance.pIsInSpace = false;
-        SetAwardInfo(20004.ToString(), mSpaceCoin.ToString());
+        SetAwardInfo(((int)EGlobalPropID.Coin).ToString(), mSpaceCoin.ToString());
     }
 
 	/// <summary>

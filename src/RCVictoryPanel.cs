@@ -266,8 +266,8 @@ public class RCVictoryPanel : UIBoxBase
     {
         // Rewards are saved from the displayed texts, so End must run only after every count-up
         // has settled; the mood bonus is already included.
-        pd.AddAll(20004, int.Parse(mCoin.GetText()));
-        pd.AddAll(20005, int.Parse(mDiamond.GetText()));
+        pd.AddAll((int)EGlobalPropID.Coin, int.Parse(mCoin.GetText()));
+        pd.AddAll((int)EGlobalPropID.Diamond, int.Parse(mDiamond.GetText()));
         pd.Save(); 
         RoleStatue();
         //显示再来一局按钮
@@ -330,8 +330,8 @@ public class RCVictoryPanel : UIBoxBase
             // End has already saved the base amount once, so adding half more coins and the same
             // diamonds again makes the totals 1.5x coins and 2x diamonds, matching the texts set
             // below.
-            pd.AddAll(20004, (int)(int.Parse(mCoin.GetText())*0.5));
-            pd.AddAll(20005, int.Parse(mDiamond.GetText())*(1));
+            pd.AddAll((int)EGlobalPropID.Coin, (int)(int.Parse(mCoin.GetText())*0.5));
+            pd.AddAll((int)EGlobalPropID.Diamond, int.Parse(mDiamond.GetText())*(1));
             pd.Save();         
 
             mCoin.SetText((string.Concat((int)(int.Parse(mCoin.GetText()) * 1.5))));

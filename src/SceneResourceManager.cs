@@ -68,7 +68,7 @@ public class SceneResourceManager : MonoBehaviour
         }
     }
 
-    public GameObject GetScene(string objName, string path = "Prefabs/GameScene/Scene/{0}")
+    public GameObject GetScene(string objName, string path = SCENEPATH)
     {
         // Pool keys use the "(Clone)" suffix Unity adds to instantiated names, which is the name
         // Recycle later reads.

@@ -63,7 +63,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitTCDes> LoadJson_TCData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/TCData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(TCData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -108,7 +108,7 @@ public static class TCEditorData
 			}
 			unitTCManager.managerList.Add(unitTCData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitTCManager), "/Resources/Local/Data/TCData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitTCManager), TCData_Path);
 	}
 
 	/// <summary>
@@ -144,7 +144,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitLLDes> LoadJson_LLData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/LLData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(LLData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -183,7 +183,7 @@ public static class TCEditorData
 			unitLLData.Data.Level = IDM[key].Level;
 			unitLLManager.managerList.Add(unitLLData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitLLManager), "/Resources/Local/Data/LLData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitLLManager), LLData_Path);
 	}
 
 	public static void AddJson(ref Dictionary<int, UnitLLDes> IDM, int Max = 99999)
@@ -210,7 +210,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitSSDes> LoadJson_SSData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/SSData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(SSData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -250,7 +250,7 @@ public static class TCEditorData
 			}
 			unitSSManager.managerList.Add(unitSSData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitSSManager), "/Resources/Local/Data/SSData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitSSManager), SSData_Path);
 	}
 
 	public static void AddJson(ref Dictionary<int, UnitSSDes> IDM, int Max = 99999)
@@ -280,7 +280,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitTTDes> LoadJson_TTData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/TTData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(TTData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -309,7 +309,7 @@ public static class TCEditorData
 			unitTTData.Data = new UnitTTDes().Clone(IDM[key]);
 			unitTTManager.managerList.Add(unitTTData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitTTManager), "/Resources/Local/Data/TTData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitTTManager), TTData_Path);
 	}
 
 	public static void AddJson(ref Dictionary<int, UnitTTDes> IDM, int Max = 99999)
@@ -338,18 +338,18 @@ public static class TCEditorData
 	/// </summary>
 	public static void SaveJson_Node(int key, ref Dictionary<int, UnitTTDes> IDM)
 	{
-		GameObject gameObject = GameObject.Find("UnitRoad");
+		GameObject gameObject = GameObject.Find(UnitRoad);
 		if (gameObject == null)
 		{
 			return;
 		}
 		UnitTTDes unitTTDes = new UnitTTDes();
-		Transform transform = gameObject.transform.FindChild("RoadItem");
+		Transform transform = gameObject.transform.FindChild(PrefabRoadItem);
 		if (transform != null)
 		{
 			TCEditorData.GetSingleData(transform, ref unitTTDes.ListData);
 		}
-		Transform transform2 = gameObject.transform.FindChild("PropItem");
+		Transform transform2 = gameObject.transform.FindChild(PrefabPropItem);
 		if (transform2 != null)
 		{
 			TCEditorData.GetData(transform2, ref unitTTDes.ListData);
@@ -423,7 +423,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitPPDes> LoadJson_PPData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/PPData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(PPData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -452,7 +452,7 @@ public static class TCEditorData
 			unitPPData.Data = new UnitPPDes().Clone(IDM[key]);
 			unitPPManager.managerList.Add(unitPPData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitPPManager), "/Resources/Local/Data/PPData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitPPManager), PPData_Path);
 	}
 
 	public static void AddJson(ref Dictionary<int, UnitPPDes> IDM, int Max = 99999)
@@ -475,7 +475,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitMMDes> LoadJson_MMData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/MMData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(MMData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -504,7 +504,7 @@ public static class TCEditorData
 			unitMMData.Data = new UnitMMDes().Clone(IDM[key]);
 			unitMMManager.managerList.Add(unitMMData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMManager), "/Resources/Local/Data/MMData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMManager), MMData_Path);
 	}
 
 	public static void AddJson(ref Dictionary<int, UnitMMDes> IDM, int Max = 99999)
@@ -527,7 +527,7 @@ public static class TCEditorData
 
 	public static Dictionary<string, UnitMMInfoList> LoadJson_MMSecondData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/MMSecondData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(MMSecondData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -557,7 +557,7 @@ public static class TCEditorData
 			unitMMInfoList = IDM[num.ToString()];
 			unitMMSecondPathManager.managerList.Add(unitMMInfoList);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMSecondPathManager), "/Resources/Local/Data/MMSecondData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMSecondPathManager), MMSecondData_Path);
 	}
 
 	private static List<int> GetIntList(List<string> str)
@@ -572,7 +572,7 @@ public static class TCEditorData
 
 	public static Dictionary<int, UnitMMThirdDes> LoadJson_MMThirdData()
 	{
-		JsonData jsonData = GameEditorData.LoadJsonBaseData("Local/Data/MMThirdData");
+		JsonData jsonData = GameEditorData.LoadJsonBaseData(MMThirdData_MobilePath);
 		if (jsonData == null)
 		{
 			return null;
@@ -601,7 +601,7 @@ public static class TCEditorData
 			unitMMThirdData.Data = new UnitMMThirdDes().Clone(IDM[key]);
 			unitMMThirdManager.managerList.Add(unitMMThirdData);
 		}
-		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMThirdManager), "/Resources/Local/Data/MMThirdData.txt");
+		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMThirdManager), MMThirdData_Path);
 	}
 
 	public static void AddJson(ref Dictionary<int, UnitMMThirdDes> IDM, int Max = 99999)
