@@ -30,9 +30,8 @@ using UnityEngine;
         public int serialNum;
         public CMRecognize() { }
         public CMRecognize(CMRecognize _cmr) {
-            CMRecognize intROW = new CMRecognize(_cmr.color, _cmr.serialNum);
-            color = intROW.color;
-            serialNum = intROW.serialNum;
+            color = _cmr.color;
+            serialNum = _cmr.serialNum;
         }
         public CMRecognize(Color _color, int _serialNum)
         {

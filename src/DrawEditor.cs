@@ -41,15 +41,15 @@ using UnityEngine;
             List<string> rowList = new List<string>(Data.Split('|'));
             foreach (string rowString in rowList)
             {
-                List<string> singerRowList = new List<string>(rowString.Split('*'));
-                int _serialNum = int.Parse(singerRowList[1]);
+                List<string> singleRowList = new List<string>(rowString.Split('*'));
+                int _serialNum = int.Parse(singleRowList[1]);
 
-                CMRecognize intROW = new CMRecognize();
+                CMRecognize cell = new CMRecognize();
                 // This fades from red to blue by step number. With count 40, step 10 gives red
                 // 0.75 and blue 0.25. A count of zero divides by zero.
-                intROW.color = new Color(1.0f/count*(count- _serialNum), 0, 1.0f / count * _serialNum, 1f);
-                intROW.serialNum = _serialNum;
-                MatrixDic[int.Parse(singerRowList[0])] = intROW;
+                cell.color = new Color(1.0f/count*(count- _serialNum), 0, 1.0f / count * _serialNum, 1f);
+                cell.serialNum = _serialNum;
+                MatrixDic[int.Parse(singleRowList[0])] = cell;
             }
             Draw = true;
         }

@@ -9,16 +9,16 @@ using UnityEngine;
 
         int InterDis;
 
-        private List<SingerMatrixArea> ListArea;
+        private List<SingleMatrixArea> ListArea;
 
-        private class SingerMatrixArea
+        private class SingleMatrixArea
         {
             public int X;
             public int Y;
             public string Unique;
             public int SerialNum;
 
-            public SingerMatrixArea(int x,int y,string unique,int serialNum)
+            public SingleMatrixArea(int x,int y,string unique,int serialNum)
             {
                 X = x;
                 Y = y;
@@ -40,14 +40,14 @@ using UnityEngine;
 
             List<string> rowList = new List<string>(Data.Split('|'));
 
-            ListArea = new List<SingerMatrixArea>();
+            ListArea = new List<SingleMatrixArea>();
 
             foreach (string rowString in rowList)
             {
-                List<string> singerRowList = new List<string>(rowString.Split('*'));
+                List<string> singleRowList = new List<string>(rowString.Split('*'));
 
-                SingerMatrixArea singerMatrix = new SingerMatrixArea(int.Parse(singerRowList[0]), int.Parse(singerRowList[1]),singerRowList[2],int.Parse(singerRowList[3]));
-                ListArea.Add(singerMatrix);
+                SingleMatrixArea singleMatrix = new SingleMatrixArea(int.Parse(singleRowList[0]), int.Parse(singleRowList[1]),singleRowList[2],int.Parse(singleRowList[3]));
+                ListArea.Add(singleMatrix);
             }
 
             foreach(var item in ListArea)

@@ -49,8 +49,8 @@ public class ShowEditorManager : MonoBehaviour
 
 	private void Start()
 	{
-		UnityEngine.Debug.LogError("Start");
-		base.StartCoroutine(this.Logic2(0.1f));
+		Debug.LogError("Start");
+		StartCoroutine(Logic2(0.1f));
 	}
 
 	/// <summary>
@@ -63,41 +63,40 @@ public class ShowEditorManager : MonoBehaviour
 		while (true)
 		{
 			yield return new WaitForSeconds(time);
-			if (this.Draw)
+			if (Draw)
 			{
-				this.InitMatrixArea();
-				for (int i = 0; i < this.MaxCount; i++)
+				InitMatrixArea();
+				for (int i = 0; i < MaxCount; i++)
 				{
-					this.CreateMatrixObj();
+					CreateMatrixObj();
 					yield return new WaitForSeconds(time);
 					yield return new WaitForSeconds(time);
 					yield return new WaitForSeconds(time);
 				}
-				this.AddMatrixArea();
+				AddMatrixArea();
 				break;
 			}
 		}
-		yield break;
 	}
 
 	public void CreateMatrixObj()
 	{
-		GameObject gameObject = new GameObject();
-		gameObject.name = this.ChildName;
-		gameObject.transform.parent = this.objp.transform;
+		GameObject areaObj = new GameObject();
+		areaObj.name = ChildName;
+		areaObj.transform.parent = objp.transform;
 		// Areas are laid out on a world grid with one spare cell of spacing. With EachLength 10
 		// and ShortestDistance 10, area column y sits at 110 * y on world X, and row x sits at
 		// (EachWidth + 1) * 10 * x on world Z.
-		gameObject.transform.position = new Vector3((float)((this.EachLength + 1) * this.ShortestDistance) * this.CurAreaV2.y, 0f, (float)((this.EachWidth + 1) * this.ShortestDistance) * this.CurAreaV2.x);
-		ShowEditor showEditor = gameObject.AddComponent<ShowEditor>();
-		showEditor.Width = this.EachWidth;
-		showEditor.Length = this.EachLength;
-		showEditor.ShortestDistance = this.ShortestDistance;
-		showEditor.PointRadius = this.PointRadius;
-		showEditor.MinMatrixJunction = this.EachMinMatrixJunction;
-		showEditor.MaxMatrixJunction = this.EachMaxMatrixJunction;
-		showEditor.StartDirection = this.StartDirection;
-		showEditor.StartPos = this.StartPos;
+		areaObj.transform.position = new Vector3((EachLength + 1) * ShortestDistance * CurAreaV2.y, 0f, (EachWidth + 1) * ShortestDistance * CurAreaV2.x);
+		ShowEditor showEditor = areaObj.AddComponent<ShowEditor>();
+		showEditor.Width = EachWidth;
+		showEditor.Length = EachLength;
+		showEditor.ShortestDistance = ShortestDistance;
+		showEditor.PointRadius = PointRadius;
+		showEditor.MinMatrixJunction = EachMinMatrixJunction;
+		showEditor.MaxMatrixJunction = EachMaxMatrixJunction;
+		showEditor.StartDirection = StartDirection;
+		showEditor.StartPos = StartPos;
 		showEditor.LogicDraw = true;
 		showEditor.Draw = true;
 		showEditor.InitAction();
@@ -105,17 +104,17 @@ public class ShowEditorManager : MonoBehaviour
 		// An area is kept only if its end cell lies on an edge that leads into a free slot of the
 		// grid; otherwise the object is destroyed and StartPos stays unchanged, so the next try
 		// starts from the same cell.
-		if (this.CheckMatrixObj(endV))
+		if (CheckMatrixObj(endV))
 		{
 			// Each record is "y*x*unique*serial|". At this point CurSerialNum has already been
 			// advanced by CheckMatrixObj, so subtracting 1 gives this area's own serial number.
-			this.ManagerData = this.ManagerData + this.CurAreaV2.y.ToString() + "*" + this.CurAreaV2.x.ToString() + "*" + showEditor.GetUnique() + "*" + (this.CurSerialNum - 1).ToString() + "|";
-			this.StartPos = this.ChangeEndToStart(showEditor.GetEndV2());
+			ManagerData = ManagerData + CurAreaV2.y.ToString() + "*" + CurAreaV2.x.ToString() + "*" + showEditor.GetUnique() + "*" + (CurSerialNum - 1).ToString() + "|";
+			StartPos = ChangeEndToStart(showEditor.GetEndV2());
 		}
 		else
 		{
-			UnityEngine.Debug.LogError("Destroy Mobj.");
-			UnityEngine.Object.Destroy(gameObject);
+			Debug.LogError("Destroy Mobj.");
+			UnityEngine.Object.Destroy(areaObj);
 		}
 	}
 
@@ -132,7 +131,7 @@ public class ShowEditorManager : MonoBehaviour
 		{
 			cmatrixDiretion = CMatrixDiretion.Down;
 		}
-		else if (endv2.x == (float)(this.EachWidth - 1))
+		else if (endv2.x == EachWidth - 1)
 		{
 			cmatrixDiretion = CMatrixDiretion.Up;
 		}
@@ -140,7 +139,7 @@ public class ShowEditorManager : MonoBehaviour
 		{
 			cmatrixDiretion = CMatrixDiretion.Left;
 		}
-		else if (endv2.y == (float)(this.EachLength - 1))
+		else if (endv2.y == EachLength - 1)
 		{
 			cmatrixDiretion = CMatrixDiretion.Right;
 		}
@@ -153,25 +152,25 @@ public class ShowEditorManager : MonoBehaviour
 		switch (cmatrixDiretion)
 		{
 		case CMatrixDiretion.Up:
-			curAreaV = new Vector2(this.CurAreaV2.x + 1f, this.CurAreaV2.y);
+			curAreaV = new Vector2(CurAreaV2.x + 1f, CurAreaV2.y);
 			break;
 		case CMatrixDiretion.Right:
-			curAreaV = new Vector2(this.CurAreaV2.x, this.CurAreaV2.y + 1f);
+			curAreaV = new Vector2(CurAreaV2.x, CurAreaV2.y + 1f);
 			break;
 		case CMatrixDiretion.Left:
-			curAreaV = new Vector2(this.CurAreaV2.x, this.CurAreaV2.y - 1f);
+			curAreaV = new Vector2(CurAreaV2.x, CurAreaV2.y - 1f);
 			break;
 		case CMatrixDiretion.Down:
-			curAreaV = new Vector2(this.CurAreaV2.x - 1f, this.CurAreaV2.y);
+			curAreaV = new Vector2(CurAreaV2.x - 1f, CurAreaV2.y);
 			break;
 		}
 		int index = new CMatrixArea(curAreaV).GetIndex();
 		// Only slots created by InitMatrixArea that are still at serial 0 are free. Slots outside
 		// the -MaxCount..MaxCount-1 square are missing from the dictionary and are rejected.
-		if (this.MatrixAreaDic.ContainsKey(index) && this.MatrixAreaDic[index].serialNum == 0)
+		if (MatrixAreaDic.ContainsKey(index) && MatrixAreaDic[index].serialNum == 0)
 		{
-			this.CurAreaV2 = curAreaV;
-			this.MatrixAreaDic[index] = new CMRecognizeArea(this.CurSerialNum++);
+			CurAreaV2 = curAreaV;
+			MatrixAreaDic[index] = new CMRecognizeArea(CurSerialNum++);
 			return true;
 		}
 		return false;
@@ -189,7 +188,7 @@ public class ShowEditorManager : MonoBehaviour
 		{
 			cmatrixDiretion = CMatrixDiretion.Down;
 		}
-		else if (endv2.x == (float)(this.EachWidth - 1))
+		else if (endv2.x == EachWidth - 1)
 		{
 			cmatrixDiretion = CMatrixDiretion.Up;
 		}
@@ -197,7 +196,7 @@ public class ShowEditorManager : MonoBehaviour
 		{
 			cmatrixDiretion = CMatrixDiretion.Left;
 		}
-		else if (endv2.y == (float)(this.EachLength - 1))
+		else if (endv2.y == EachLength - 1)
 		{
 			cmatrixDiretion = CMatrixDiretion.Right;
 		}
@@ -208,16 +207,16 @@ public class ShowEditorManager : MonoBehaviour
 		switch (cmatrixDiretion)
 		{
 		case CMatrixDiretion.Up:
-			result = new Vector2(endv2.x - (float)(this.EachWidth - 1), endv2.y);
+			result = new Vector2(endv2.x - (EachWidth - 1), endv2.y);
 			break;
 		case CMatrixDiretion.Right:
-			result = new Vector2(endv2.x, endv2.y - (float)(this.EachLength - 1));
+			result = new Vector2(endv2.x, endv2.y - (EachLength - 1));
 			break;
 		case CMatrixDiretion.Left:
-			result = new Vector2(endv2.x, endv2.y + (float)(this.EachLength - 1));
+			result = new Vector2(endv2.x, endv2.y + (EachLength - 1));
 			break;
 		case CMatrixDiretion.Down:
-			result = new Vector2(endv2.x + (float)(this.EachWidth - 1), endv2.y);
+			result = new Vector2(endv2.x + (EachWidth - 1), endv2.y);
 			break;
 		}
 		return result;
@@ -229,41 +228,41 @@ public class ShowEditorManager : MonoBehaviour
 	/// </summary>
 	public void InitMatrixArea()
 	{
-		this.CurSerialNum = 0;
-		this.CurAreaV2 = Vector2.zero;
-		this.objp = new GameObject("HLP");
-		this.ManagerData = string.Empty;
-		this.MatrixAreaDic.Clear();
+		CurSerialNum = 0;
+		CurAreaV2 = Vector2.zero;
+		objp = new GameObject("HLP");
+		ManagerData = string.Empty;
+		MatrixAreaDic.Clear();
 		// Creates a 2*MaxCount by 2*MaxCount grid of free slots. With MaxCount 5 that is indices
 		// -5..4 on each axis.
-		for (int i = -this.MaxCount; i < this.MaxCount; i++)
+		for (int i = -MaxCount; i < MaxCount; i++)
 		{
-			for (int j = -this.MaxCount; j < this.MaxCount; j++)
+			for (int j = -MaxCount; j < MaxCount; j++)
 			{
-				this.CreateMatrixArea(ref this.MatrixAreaDic, new Vector2((float)i, (float)j));
+				CreateMatrixArea(ref MatrixAreaDic, new Vector2(i, j));
 			}
 		}
-		this.MatrixAreaDic[0] = new CMRecognizeArea(++this.CurSerialNum);
-		UnityEngine.Debug.LogError("Init");
+		MatrixAreaDic[0] = new CMRecognizeArea(++CurSerialNum);
+		Debug.LogError("Init");
 	}
 
 	public void AddMatrixArea()
 	{
 		// Drops the trailing "|". A run that kept no area has nothing to save.
-		if (this.ManagerData.Length == 0)
+		if (ManagerData.Length == 0)
 		{
 			return;
 		}
-		this.ManagerData = this.ManagerData.Substring(0, this.ManagerData.Length - 1);
+		ManagerData = ManagerData.Substring(0, ManagerData.Length - 1);
 		Dictionary<int, UnitMMThirdDes> dictionary = TCEditorData.LoadJson_MMThirdData();
 		UnitMMThirdDes unitMMThirdDes = new UnitMMThirdDes();
-		unitMMThirdDes.Width = this.EachWidth;
-		unitMMThirdDes.Length = this.EachLength;
+		unitMMThirdDes.Width = EachWidth;
+		unitMMThirdDes.Length = EachLength;
 		unitMMThirdDes.Lock = false;
 		unitMMThirdDes.Des = string.Empty;
-		unitMMThirdDes.Data = this.ManagerData;
-		unitMMThirdDes.InterDis = this.ShortestDistance;
-		unitMMThirdDes.Count = this.CurSerialNum;
+		unitMMThirdDes.Data = ManagerData;
+		unitMMThirdDes.InterDis = ShortestDistance;
+		unitMMThirdDes.Count = CurSerialNum;
 		// The new entry takes the next key after the current maximum. LoadJson_MMThirdData returns
 		// null when the file cannot be loaded, and Add then fails.
 		dictionary.Add(GameEditorData.GetMaxKey(new List<int>(dictionary.Keys)) + 1, unitMMThirdDes);
@@ -275,7 +274,7 @@ public class ShowEditorManager : MonoBehaviour
 		int index = new CMatrix(v2).GetIndex();
 		if (!_Dic.ContainsKey(index))
 		{
-			_Dic.Add(index, new CMRecognizeArea().Clone(this.IntCMR));
+			_Dic.Add(index, new CMRecognizeArea().Clone(IntCMR));
 		}
 	}
 }

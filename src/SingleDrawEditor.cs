@@ -29,49 +29,43 @@ public class SingleDrawEditor : MonoBehaviour
 	/// </summary>
 	public void SetInfo(UnitMMInfoList info)
 	{
-		this.width = info.CCWidth;
-		this.length = info.CCLength;
-		this.Data = info.CCData;
-		this.count = info.Count;
-		for (int i = 0; i < this.width; i++)
+		width = info.CCWidth;
+		length = info.CCLength;
+		Data = info.CCData;
+		count = info.Count;
+		for (int i = 0; i < width; i++)
 		{
-			for (int j = 0; j < this.length; j++)
+			for (int j = 0; j < length; j++)
 			{
-				this.MatrixDic.Add(new CMatrix(new Vector2((float)i, (float)j)).GetIndex(), new CMRecognize(new Color(0f, 1f, 1f, 1f), 0));
+				MatrixDic.Add(new CMatrix(new Vector2(i, j)).GetIndex(), new CMRecognize(new Color(0f, 1f, 1f, 1f), 0));
 			}
 		}
 		// Each record is "index*serial" separated by "|". An empty or trailing segment has no [1]
 		// element and throws; an index outside the grid adds a new entry instead of recolouring
 		// one.
-		List<string> list = new List<string>(this.Data.Split(new char[]
+		List<string> rowList = new List<string>(Data.Split('|'));
+		foreach (string rowString in rowList)
 		{
-			'|'
-		}));
-		foreach (string text in list)
-		{
-			List<string> list2 = new List<string>(text.Split(new char[]
-			{
-				'*'
-			}));
-			int num = int.Parse(list2[1]);
+			List<string> singleRowList = new List<string>(rowString.Split('*'));
+			int _serialNum = int.Parse(singleRowList[1]);
 			// Red falls and blue rises with serial number. With count 4, serial 1 gives red 0.75
 			// and blue 0.25. A count of 0 divides by zero.
-			this.MatrixDic[int.Parse(list2[0])] = new CMRecognize
+			MatrixDic[int.Parse(singleRowList[0])] = new CMRecognize
 			{
-				color = new Color(1f / (float)this.count * (float)(this.count - num), 0f, 1f / (float)this.count * (float)num, 1f),
-				serialNum = num
+				color = new Color(1f / count * (count - _serialNum), 0f, 1f / count * _serialNum, 1f),
+				serialNum = _serialNum
 			};
 		}
-		foreach (KeyValuePair<int, CMRecognize> keyValuePair in this.MatrixDic)
+		foreach (KeyValuePair<int, CMRecognize> row in MatrixDic)
 		{
-			Vector2 v = new CMatrix().GetV2(keyValuePair.Key);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Local/Prefabs/Cube"), Vector3.zero, Quaternion.identity);
-			gameObject.name = this.ChildName;
+			Vector2 v = new CMatrix().GetV2(row.Key);
+			GameObject cube = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Local/Prefabs/Cube"), Vector3.zero, Quaternion.identity);
+			cube.name = ChildName;
 			// The position is computed in world space, adding the parent's position, before the
 			// cube is parented. The parenting keeps that world position.
-			gameObject.transform.localPosition = new Vector3(v.x * (float)this.ShortestDistance, 0f, v.y * (float)this.ShortestDistance) + base.transform.position;
-			gameObject.transform.parent = base.transform;
-			gameObject.GetComponent<CubeColor>().Init(keyValuePair.Value.color);
+			cube.transform.localPosition = new Vector3(v.x * ShortestDistance, 0f, v.y * ShortestDistance) + transform.position;
+			cube.transform.parent = transform;
+			cube.GetComponent<CubeColor>().Init(row.Value.color);
 		}
 	}
 }

@@ -73,12 +73,12 @@ public static class TCEditorData
 		{
 			UnitTCData unitTCData = new UnitTCData();
 			unitTCData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitTCData.Data.Des = jsonData2["Des"].ToString();
-			JsonData jsonData3 = jsonData2["Level"];
-			for (int j = 0; j < jsonData3.Count; j++)
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitTCData.Data.Des = rowData["Des"].ToString();
+			JsonData levelData = rowData["Level"];
+			for (int j = 0; j < levelData.Count; j++)
 			{
-				unitTCData.Data.Level.Add(new UnitDataLevel().LoadData(jsonData3[j]));
+				unitTCData.Data.Level.Add(new UnitDataLevel().LoadData(levelData[j]));
 			}
 			dictionary.Add(unitTCData.ID, unitTCData.Data);
 		}
@@ -154,12 +154,12 @@ public static class TCEditorData
 		{
 			UnitLLData unitLLData = new UnitLLData();
 			unitLLData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitLLData.Data.Des = jsonData2["Des"].ToString();
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitLLData.Data.Des = rowData["Des"].ToString();
 			// A missing Level key is read as an empty string.
-			if (jsonData2.ContainsKey("Level") && jsonData2["Level"] != null)
+			if (rowData.ContainsKey("Level") && rowData["Level"] != null)
 			{
-				unitLLData.Data.Level = jsonData2["Level"].ToString();
+				unitLLData.Data.Level = rowData["Level"].ToString();
 			}
 			else
 			{
@@ -220,12 +220,12 @@ public static class TCEditorData
 		{
 			UnitSSData unitSSData = new UnitSSData();
 			unitSSData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitSSData.Data.Des = jsonData2["Des"].ToString();
-			JsonData jsonData3 = jsonData2["Level"];
-			for (int j = 0; j < jsonData3.Count; j++)
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitSSData.Data.Des = rowData["Des"].ToString();
+			JsonData levelData = rowData["Level"];
+			for (int j = 0; j < levelData.Count; j++)
 			{
-				unitSSData.Data.Level.Add(new SpawnDataLevel().LoadData(jsonData3[j]));
+				unitSSData.Data.Level.Add(new SpawnDataLevel().LoadData(levelData[j]));
 			}
 			dictionary.Add(unitSSData.ID, unitSSData.Data);
 		}
@@ -290,8 +290,8 @@ public static class TCEditorData
 		{
 			UnitTTData unitTTData = new UnitTTData();
 			unitTTData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitTTData.Data = new UnitTTDes().LoadData(jsonData2);
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitTTData.Data = new UnitTTDes().LoadData(rowData);
 			dictionary.Add(unitTTData.ID, unitTTData.Data);
 		}
 		return dictionary;
@@ -338,21 +338,21 @@ public static class TCEditorData
 	/// </summary>
 	public static void SaveJson_Node(int key, ref Dictionary<int, UnitTTDes> IDM)
 	{
-		GameObject gameObject = GameObject.Find(UnitRoad);
-		if (gameObject == null)
+		GameObject unitRoad = GameObject.Find(UnitRoad);
+		if (unitRoad == null)
 		{
 			return;
 		}
 		UnitTTDes unitTTDes = new UnitTTDes();
-		Transform transform = gameObject.transform.FindChild(PrefabRoadItem);
-		if (transform != null)
+		Transform roadItem = unitRoad.transform.FindChild(PrefabRoadItem);
+		if (roadItem != null)
 		{
-			TCEditorData.GetSingleData(transform, ref unitTTDes.ListData);
+			GetSingleData(roadItem, ref unitTTDes.ListData);
 		}
-		Transform transform2 = gameObject.transform.FindChild(PrefabPropItem);
-		if (transform2 != null)
+		Transform propItem = unitRoad.transform.FindChild(PrefabPropItem);
+		if (propItem != null)
 		{
-			TCEditorData.GetData(transform2, ref unitTTDes.ListData);
+			GetData(propItem, ref unitTTDes.ListData);
 		}
 		if (unitTTDes.ListData.Count > 0)
 		{
@@ -372,18 +372,12 @@ public static class TCEditorData
 		{
 			int cid;
 			Transform child = Item.GetChild(0);
-			if (int.TryParse(child.name.Split(new char[]
-			{
-				'_'
-			})[0], out cid) || int.TryParse(child.name.Split(new char[]
-			{
-				' '
-			})[0], out cid))
+			if (int.TryParse(child.name.Split('_')[0], out cid) || int.TryParse(child.name.Split(' ')[0], out cid))
 			{
 				unitTTInfoData.CID = cid;
 				// A matched child must carry a BaseBase component, or this line throws.
 				unitTTInfoData.BaseData = child.GetComponent<BaseBase>().BaseData;
-				unitTTInfoData.DMatrix = TCEditorData.GetCompress(child.position, child.eulerAngles, child.localScale);
+				unitTTInfoData.DMatrix = GetCompress(child.position, child.eulerAngles, child.localScale);
 				list.Add(unitTTInfoData);
 			}
 		}
@@ -396,17 +390,11 @@ public static class TCEditorData
 			UnitTTInfoData unitTTInfoData = new UnitTTInfoData();
 			int cid;
 			Transform child = Item.GetChild(i);
-			if (int.TryParse(child.name.Split(new char[]
-			{
-				'_'
-			})[0], out cid) || int.TryParse(child.name.Split(new char[]
-			{
-				' '
-			})[0], out cid))
+			if (int.TryParse(child.name.Split('_')[0], out cid) || int.TryParse(child.name.Split(' ')[0], out cid))
 			{
 				unitTTInfoData.CID = cid;
 				unitTTInfoData.BaseData = child.GetComponent<BaseBase>().BaseData;
-				unitTTInfoData.DMatrix = TCEditorData.GetCompress(child.position, child.eulerAngles, child.localScale);
+				unitTTInfoData.DMatrix = GetCompress(child.position, child.eulerAngles, child.localScale);
 				list.Add(unitTTInfoData);
 			}
 		}
@@ -433,8 +421,8 @@ public static class TCEditorData
 		{
 			UnitPPData unitPPData = new UnitPPData();
 			unitPPData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitPPData.Data = new UnitPPDes().LoadData(jsonData2);
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitPPData.Data = new UnitPPDes().LoadData(rowData);
 			dictionary.Add(unitPPData.ID, unitPPData.Data);
 		}
 		return dictionary;
@@ -485,8 +473,8 @@ public static class TCEditorData
 		{
 			UnitMMData unitMMData = new UnitMMData();
 			unitMMData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitMMData.Data = new UnitMMDes().LoadData(jsonData2);
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitMMData.Data = new UnitMMDes().LoadData(rowData);
 			dictionary.Add(unitMMData.ID, unitMMData.Data);
 		}
 		return dictionary;
@@ -549,13 +537,11 @@ public static class TCEditorData
 	{
 		UnitMMSecondPathManager unitMMSecondPathManager = new UnitMMSecondPathManager();
 		List<string> value = new List<string>(IDM.Keys);
-		List<int> intList = TCEditorData.GetIntList(value);
+		List<int> intList = GetIntList(value);
 		intList.Sort();
 		foreach (int num in intList)
 		{
-			UnitMMInfoList unitMMInfoList = new UnitMMInfoList();
-			unitMMInfoList = IDM[num.ToString()];
-			unitMMSecondPathManager.managerList.Add(unitMMInfoList);
+			unitMMSecondPathManager.managerList.Add(IDM[num.ToString()]);
 		}
 		GameEditorData.SaveJsonBaseData(JsonMapper.ToJson(unitMMSecondPathManager), MMSecondData_Path);
 	}
@@ -582,8 +568,8 @@ public static class TCEditorData
 		{
 			UnitMMThirdData unitMMThirdData = new UnitMMThirdData();
 			unitMMThirdData.ID = jsonData[0][i]["ID"].ToInt();
-			JsonData jsonData2 = jsonData[0][i]["Data"];
-			unitMMThirdData.Data = new UnitMMThirdDes().LoadData(jsonData2);
+			JsonData rowData = jsonData[0][i]["Data"];
+			unitMMThirdData.Data = new UnitMMThirdDes().LoadData(rowData);
 			dictionary.Add(unitMMThirdData.ID, unitMMThirdData.Data);
 		}
 		return dictionary;
