@@ -438,7 +438,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         // The guide panel is only created for players who have not yet finished guide step 2.
         if (!SingletonNoMono<RCGuideManager>.Instance.IsFinishGuide() && SingletonNoMono<RCGuideManager>.Instance.GetFinishGuideStep() < 2)
         {
-            mGuidePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGuidePanel>(null) as RCGuidePanel;
+            mGuidePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGuidePanel>(null);
 
             if (mGuidePanel != null)
             {
@@ -722,7 +722,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
     {
         mMisSlider.value = 0;
         mTaskSliderFillImg.image.fillAmount = mMisSlider.value;
-        mTagNum.SetText(string.Format("0%"));
+        mTagNum.SetText("0%");
         mMisTag.Hide();
     }
 
@@ -753,7 +753,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
 
         if (go == mBtnPause.gameObject)
         {
-            RCPausePanel rcPausePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCPausePanel>() as RCPausePanel;
+            RCPausePanel rcPausePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCPausePanel>();
             if (rcPausePanel != null)
             {
                 rcPausePanel.Show();
@@ -770,7 +770,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
             {
                 TipData tipData = new TipData(EnumDataDef.TipType.Confirm, UILanguage.Proplacking);
 
-                RCTipPanel tipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCTipPanel>(tipData) as RCTipPanel;
+                RCTipPanel tipPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCTipPanel>(tipData);
 
                 if (!tipPanel.pIsShow)
                 {
@@ -995,7 +995,7 @@ public class RCGamePanel : UIBoxBase, ITaskCalNoise
         // float, not an exception.
         mMisSlider.value = (float)taskData.TaskCurData / (float)taskData.TaskMaxData;
         mTaskSliderFillImg.image.fillAmount = mMisSlider.value;
-        mTagNum.SetText(string.Format(taskData.TaskCurData.ToString()));
+        mTagNum.SetText(taskData.TaskCurData.ToString());
 
         if (IsInitTask)
         {

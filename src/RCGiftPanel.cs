@@ -176,15 +176,15 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         mTitle.Hide();
         mPropImg.Hide();
 
-        int temp = ConfigDataT<DLGiftData>.dataMap[index].pGiftImgType;
+        int imgType = ConfigDataT<DLGiftData>.dataMap[index].pGiftImgType;
 
-        mBG.GetComponent<RectTransform>().anchoredPosition3D = mPosImgBG[temp];
-        mTitle.GetComponent<RectTransform>().anchoredPosition3D = mPosImgTitle[temp];
-        mPropImg.GetComponent<RectTransform>().anchoredPosition3D = mPosImgProp[temp];
-        mHint.GetComponent<RectTransform>().anchoredPosition3D = mPosImgHint[temp];
+        mBG.GetComponent<RectTransform>().anchoredPosition3D = mPosImgBG[imgType];
+        mTitle.GetComponent<RectTransform>().anchoredPosition3D = mPosImgTitle[imgType];
+        mPropImg.GetComponent<RectTransform>().anchoredPosition3D = mPosImgProp[imgType];
+        mHint.GetComponent<RectTransform>().anchoredPosition3D = mPosImgHint[imgType];
 
         // The particle effect is only shown for image type 3.
-        if (temp != 3)
+        if (imgType != 3)
             #region 2018.02.22 Add
             mTransEffect.gameObject.SetActive(false);
         else
@@ -194,7 +194,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         // Type 2 uses one full special image with bottom-centred buy and top-left close anchors;
         // the other types build the popup from background, title and prop images anchored at the
         // centre.
-        if (temp != 2)
+        if (imgType != 2)
         {
             mBG.Show();
             mBG.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(GIFTPATH, ConfigDataT<DLGiftData>.dataMap[mGiftIndex].baseMapId)));
@@ -206,12 +206,12 @@ public class RCGiftPanel : UIBoxBase,IPurchase
             RectTransform rect = mBtnBuy.transform.parent.GetComponent<RectTransform>();
             rect.anchorMin = middle;
             rect.anchorMax = middle;
-            rect.anchoredPosition3D = mPosBuy[temp];
+            rect.anchoredPosition3D = mPosBuy[imgType];
 
             rect = mBtnClose.GetComponent<RectTransform>();
             rect.anchorMin = middle;
             rect.anchorMax = middle;
-            rect.anchoredPosition3D = mPosBtnClose[temp];
+            rect.anchoredPosition3D = mPosBtnClose[imgType];
         }
         else
         {
@@ -222,16 +222,16 @@ public class RCGiftPanel : UIBoxBase,IPurchase
             RectTransform rect = mBtnBuy.transform.parent.GetComponent<RectTransform>();
             rect.anchorMin = middle;
             rect.anchorMax = middle;
-            rect.anchoredPosition3D = mPosBuy[temp];
+            rect.anchoredPosition3D = mPosBuy[imgType];
 
             middle = new Vector2(0, 1);
             rect = mBtnClose.GetComponent<RectTransform>();
             rect.anchorMin = middle;
             rect.anchorMax = middle;
-            rect.anchoredPosition3D = mPosBtnClose[temp];
+            rect.anchoredPosition3D = mPosBtnClose[imgType];
         }
 
-        if (temp == 0 || temp == 3)
+        if (imgType == 0 || imgType == 3)
             mBtnBuy.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(COMMONPATH, "js_20")));
         else
             mBtnBuy.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(COMMONPATH, "js_18")));
@@ -246,7 +246,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         {
             string suffix_1 = "ljlq";
 
-            if (temp == 0 || temp == 3)
+            if (imgType == 0 || imgType == 3)
                 suffix_1 = "ljlq_Green";
 
             #region 2018.02.22 Add
@@ -257,7 +257,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         {
             string suffix_2 = "ljgm";
 
-            if (temp == 0 || temp == 3)
+            if (imgType == 0 || imgType == 3)
                 suffix_2 = "ljgm_Green";
 
             #region 2018.02.22 Add
@@ -268,7 +268,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
         {
             string suffix_3 = "ljqg";
 
-            if (temp == 0 || temp == 3)
+            if (imgType == 0 || imgType == 3)
                 suffix_3 = "ljqg_Green";
             #region 2018.02.22 Add
             mBuyImg.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(COMMONPATH, suffix_3)));
@@ -382,10 +382,10 @@ public class RCGiftPanel : UIBoxBase,IPurchase
             }
             else
             {
-                if (x_list.Count > 0)
+                if (mGiftQueue.Count > 0)
                 {
                     PaymentSuccess();
-                    Setdata(x_list, mAction);
+                    Setdata(mGiftQueue, mAction);
                 }
                 else
                 {
@@ -618,7 +618,7 @@ public class RCGiftPanel : UIBoxBase,IPurchase
 
         // The callback gets the result only when no packs remain queued; free packs call it with
         // true, paid ones pass it to the reward panel.
-        if (mAction != null && x_list!=null && x_list.Count == 0)
+        if (mAction != null && mGiftQueue!=null && mGiftQueue.Count == 0)
         {
             
             if (ConfigDataT<DLGiftData>.dataMap[mGiftIndex].type != 4)
@@ -641,24 +641,24 @@ public class RCGiftPanel : UIBoxBase,IPurchase
     }
 
 
-    List<int> x_list = new List<int>();
+    List<int> mGiftQueue = new List<int>();
     /// <summary>
     /// Shows the first queued pack and removes it from the list, which is kept by reference, so the
     /// caller's list shrinks too.
     /// </summary>
     public void Setdata(List<int> index, Action<bool> _saction = null)
     {
-        x_list = index;
-        if (x_list.Count == 1 && x_list.Count != 0)
+        mGiftQueue = index;
+        if (mGiftQueue.Count == 1 && mGiftQueue.Count != 0)
         {
-            Setdata(x_list[0], _saction);
-            x_list.Remove(x_list[0]);
+            Setdata(mGiftQueue[0], _saction);
+            mGiftQueue.Remove(mGiftQueue[0]);
         }
-        else if (x_list.Count >= 1)
+        else if (mGiftQueue.Count >= 1)
         {
-            int giftId = x_list[0];
+            int giftId = mGiftQueue[0];
             Setdata(giftId, _saction);
-            x_list.Remove(x_list[0]);
+            mGiftQueue.Remove(mGiftQueue[0]);
         }
     }
 }

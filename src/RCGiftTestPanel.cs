@@ -21,13 +21,12 @@ public class RCGiftTestPanel : UIBoxBase {
         mOriginBtn = GetElement<UIButton>("Btns/Btn");
         mOriginBtn.Hide();
 
-        GameObject temp = null;
         foreach (var go in ConfigDataT<DLGiftData>.dataMap.Keys)
         {
             // Copies are named "Btn" plus the id so GetElement can find them under "Btns".
-            temp = Instantiate(mOriginBtn.gameObject,mOriginBtn.transform.parent) as GameObject;
-            temp.name = "Btn" + go;
-            UIButton btn = GetElement<UIButton>("Btns/" + temp.name);
+            GameObject btnObj = Instantiate(mOriginBtn.gameObject,mOriginBtn.transform.parent) as GameObject;
+            btnObj.name = "Btn" + go;
+            UIButton btn = GetElement<UIButton>("Btns/" + btnObj.name);
             btn.Show();
             Text text = btn.transform.GetChild(0).GetComponent<Text>();
             text.text = go.ToString();
@@ -40,10 +39,9 @@ public class RCGiftTestPanel : UIBoxBase {
 
     private void ExtraBtn()
     {
-        GameObject temp = null;
-        temp = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent) as GameObject;
-        temp.name = "Btn215" ;
-        UIButton btn = GetElement<UIButton>("Btns/" + temp.name);
+        GameObject btnObj = Instantiate(mOriginBtn.gameObject, mOriginBtn.transform.parent) as GameObject;
+        btnObj.name = "Btn215" ;
+        UIButton btn = GetElement<UIButton>("Btns/" + btnObj.name);
         btn.Show();
         Text text = btn.transform.GetChild(0).GetComponent<Text>();
         text.text = "215";
@@ -78,10 +76,6 @@ public class RCGiftTestPanel : UIBoxBase {
             Hide();
     }
 
-
-    static Action<bool> em;
-    static Action<bool> en;
-    static Action<bool> eo;
 
     /// <summary>
     /// Queues packs 213 then 201 with a logging callback.

@@ -30,7 +30,6 @@ public class RCGuidePanel : UIBoxBase
 
 
 		mSectionList = new List<GameObject>();
-		GameObject go1 = null;
 		// Builds one section per guide type, skipping None, in enum declaration order; a child
 		// named after each value must exist under "Section" or FindChild returns null and this
 		// throws.
@@ -39,8 +38,8 @@ public class RCGuidePanel : UIBoxBase
 			if (itemType == EGuideType.None) {
 				continue;
 			}
-			go1 = this.transform.FindChild("Section/" + itemType.ToString()).gameObject;
-			mSectionList.Add(go1);
+			GameObject section = this.transform.FindChild("Section/" + itemType.ToString()).gameObject;
+			mSectionList.Add(section);
 		}
 
 		HideAllSection();

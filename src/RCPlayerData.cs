@@ -515,12 +515,12 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     {
         bool tag = false;
         // The sign of costNum is ignored, so a cost of 2 and a cost of -2 both deduct 2.
-        int temp = Mathf.Abs(costNum);
-        if (temp <= GetPropNum(id))
+        int cost = Mathf.Abs(costNum);
+        if (cost <= GetPropNum(id))
         {
             // Deducts only when the stock covers the cost. Otherwise the stock is left unchanged
             // and false is returned.
-            AddAll(id, -temp);
+            AddAll(id, -cost);
             tag = true;
         }
         // The UI is refreshed whether or not the deduction happened.
@@ -530,13 +530,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public int GetPropNum(int id)
     {
         // An unknown id returns 0 after logging an error.
-        int temp = 0;
+        int num = 0;
         for (int i = 0; i < pListHadProp.Count; i++)
         {
             int getId = int.Parse(pListHadProp[i].Split(':')[0]);
             if (id == getId)
             {
-                temp = int.Parse(pListHadProp[i].Split(':')[1]);
+                num = int.Parse(pListHadProp[i].Split(':')[1]);
                 break;
             }
             else if (i == pListHadProp.Count - 1)
@@ -544,7 +544,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
                 Debug.LogError("没有这个道具 ID=" + id);
             }
         }
-        return temp;
+        return num;
     }
     public bool GetRoleUnlock(int roleID)
     {
@@ -633,13 +633,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     }
     public int GetShopLimit(int shopID)
     {
-        int temp = 0;
+        int limit = 0;
         for (int i = 0; i < pListShopProp.Count; i++)
         {
             int getShopId = int.Parse(pListShopProp[i].Split('|')[0]);
             if (getShopId == shopID)
             {
-                temp = int.Parse(pListShopProp[i].Split('|')[1]);
+                limit = int.Parse(pListShopProp[i].Split('|')[1]);
                 break;
             }
             else if (i == pListShopProp.Count - 1)
@@ -647,7 +647,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
                 Debug.LogError("没有这个商品 ID=" + shopID);
             }
         }
-        return temp;
+        return limit;
     }
     /// <summary>
     /// An unknown role returns a default-constructed SLGBase after logging an error.

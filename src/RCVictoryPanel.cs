@@ -105,9 +105,9 @@ public class RCVictoryPanel : UIBoxBase
         mIdleUnit.ClearIdles(-.5f);
         mIdleUnit.pRenderTexObj.pCameraOrthographicSize = 1.6f;
 
-        string temp = pd.pInGameModelName == 1101 ? pd.pInGameModelName.ToString() + SEHCharacterManager.s_ModelName : pd.pInGameModelName.ToString();
+        string modelName = pd.pInGameModelName == 1101 ? pd.pInGameModelName.ToString() + SEHCharacterManager.s_ModelName : pd.pInGameModelName.ToString();
 
-        Animator animtor = mIdleUnit.AddIdle(temp, new Vector3(0.0f, -1.05f, 0.0f));
+        Animator animtor = mIdleUnit.AddIdle(modelName, new Vector3(0.0f, -1.05f, 0.0f));
 
         mIdleUnit.pIdleTrans.localEulerAngles = Vector3.zero;
 
@@ -133,9 +133,9 @@ public class RCVictoryPanel : UIBoxBase
 
         mSLGBase = pd.GetSLGBase(pd.pInGameModelName);
         
-        int temp = 0;
-        int temp1 =0;
-        int temp2 = 0;
+        int distance = 0;
+        int coin =0;
+        int diamond = 0;
 
 
 
@@ -149,15 +149,15 @@ public class RCVictoryPanel : UIBoxBase
         mTaskDiamond.Hide();
 		mMoodTip.Hide ();
 
-        mDistance.SetText(temp.ToString());
-        mCoin.SetText(temp1.ToString());
-        mDiamond.SetText(temp2.ToString());
+        mDistance.SetText(distance.ToString());
+        mCoin.SetText(coin.ToString());
+        mDiamond.SetText(diamond.ToString());
 
-        mGamePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>() as RCGamePanel;
+        mGamePanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<RCGamePanel>();
         if (mGamePanel != null)
         {
-            temp1 = mGamePanel.pCoinCount;
-            temp = mGamePanel.pDistanceCount;
+            coin = mGamePanel.pCoinCount;
+            distance = mGamePanel.pDistanceCount;
             mGamePanel.Hide();
         }
 
@@ -165,10 +165,10 @@ public class RCVictoryPanel : UIBoxBase
         SEHAudioManager.Instance.SetAudioPitch("grade", 2.5f);
         // Finish is attached to the distance counter only; the rest of the results sequence chains
         // from it.
-        mDistanceCount = UITweenNumberCounter.Begin(mDistance.gameObject, mCommonTime, (uint)temp);
+        mDistanceCount = UITweenNumberCounter.Begin(mDistance.gameObject, mCommonTime, (uint)distance);
         mDistanceCount.AddOnFinished(Finish);
 
-        mCoinCount = UITweenNumberCounter.Begin(mCoin.gameObject, mCommonTime - .1f, (uint)temp1);
+        mCoinCount = UITweenNumberCounter.Begin(mCoin.gameObject, mCommonTime - .1f, (uint)coin);
         
         Achievement();
         ExtraGiftUnLock();
@@ -294,7 +294,7 @@ public class RCVictoryPanel : UIBoxBase
         {
             if (RCPlayerData.Instance.WeChatGift == 0)
             {
-                XCOfficialPanel mXCOfficialPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<XCOfficialPanel>() as XCOfficialPanel;
+                XCOfficialPanel mXCOfficialPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<XCOfficialPanel>();
                 if (mXCOfficialPanel != null)
                 {
                     mXCOfficialPanel.Show();
@@ -331,7 +331,7 @@ public class RCVictoryPanel : UIBoxBase
             // diamonds again makes the totals 1.5x coins and 2x diamonds, matching the texts set
             // below.
             pd.AddAll((int)EGlobalPropID.Coin, (int)(int.Parse(mCoin.GetText())*0.5));
-            pd.AddAll((int)EGlobalPropID.Diamond, int.Parse(mDiamond.GetText())*(1));
+            pd.AddAll((int)EGlobalPropID.Diamond, int.Parse(mDiamond.GetText()));
             pd.Save();         
 
             mCoin.SetText((string.Concat((int)(int.Parse(mCoin.GetText()) * 1.5))));

@@ -43,10 +43,10 @@ public class SceneResourceManager : MonoBehaviour
                 if (value == null) continue;
                 // Creating and then recycling each prefab at once leaves one inactive instance
                 // ready in the pool.
-                GameObject temp = GetScene(value.ToString(), "Prefabs/GameScene/Develop/{0}");
-                if (temp != null)
+                GameObject propObj = GetScene(value.ToString(), "Prefabs/GameScene/Develop/{0}");
+                if (propObj != null)
                 {
-                    Recycle(temp);
+                    Recycle(propObj);
                 }
             }
         }
@@ -58,11 +58,10 @@ public class SceneResourceManager : MonoBehaviour
         {
             foreach (string str in ConfigDataT<RCSLGEffectData>.dataMap[kvp.Key].effect)
             {
-                GameObject temp = null;
-                temp = GetScene(str, "Prefabs/Effects/{0}");
-                if (temp != null)
+                GameObject effectObj = GetScene(str, "Prefabs/Effects/{0}");
+                if (effectObj != null)
                 {
-                    Recycle(temp);
+                    Recycle(effectObj);
                 }
             }
         }

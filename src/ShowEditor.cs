@@ -115,14 +115,14 @@ using UnityEngine;
             foreach (var row in MatrixDic)
             {
                 Vector2 _v2 = new CMatrix().GetV2(row.Key);
-                GameObject temp = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Local/Prefabs/Cube"), Vector3.zero, Quaternion.identity);
+                GameObject cube = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Local/Prefabs/Cube"), Vector3.zero, Quaternion.identity);
 
-                temp.name = ChildName;
+                cube.name = ChildName;
 
-                temp.transform.localPosition = new Vector3(_v2.x * ShortestDistance, 0, _v2.y * ShortestDistance) + transform.position;
-                temp.transform.parent = transform;
+                cube.transform.localPosition = new Vector3(_v2.x * ShortestDistance, 0, _v2.y * ShortestDistance) + transform.position;
+                cube.transform.parent = transform;
 
-                temp.GetComponent<CubeColor>().Init(row.Value.color);
+                cube.GetComponent<CubeColor>().Init(row.Value.color);
             }
         }
 
